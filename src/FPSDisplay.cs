@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class FPSDisplay : MonoBehaviour
+{
+    float deltaTime = 0.0f;
+
+    void Start()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+    void Update()
+    {
+        // A moving average weighting the new frame by 10%, which smooths the readout; it is
+        // unscaled so pausing doesn't affect it.
+        deltaTime += (Time.unscaledDeltaTime - deltaTime) * 0.1f;
+    }
+
+    void OnGUI()
+    {
+        int w = Screen.width;
+        int h = Screen.height;
+
+        GUIStyle style = new GUIStyle();
+
+        // The label is 2% of the screen height; for 1080 px that is 21 px, using integer division.
+        Rect rect = new Rect(0, 0, w, h * 2 / 100);
+        style.alignment = TextAnchor.UpperLeft;
+        style.fontSize = h * 2 / 100;
+        style.normal.textColor = new Color(0.0f, 0.0f, 0.5f, 1.0f);
+        float msec = deltaTime * 1000.0f;
+        float fps = 1.0f / deltaTime;
+        string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);
+        GUI.Label(rect, text, style); ;
+    }
+}

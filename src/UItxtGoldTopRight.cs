@@ -1,0 +1,94 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UItxtGoldTopRight : MonoBehaviour
+{
+	Text txtGold;
+
+	void Start ()
+	{
+		txtGold = GetComponent<Text> ();
+		txtGold.text = Economy.instance.GetMoneyFormated ();
+
+        this.RegisterListener (EventID.OnChangeGold, OnChangeGoldEvent);
+    }
+    private void OnDestroy()
+    {
+        this.RemoveEvent(EventID.OnChangeGold, OnChangeGoldEvent);
+
+    }
+
+    private void OnChangeGoldEvent(object obj)
+    {
+         
+        txtGold = GetComponent<Text>();
+        // Reads the amount currently shown by removing commas, so the text must hold a plain
+        // integer with commas only.
+        int goldStore = int.Parse(txtGold.text.Replace(",", string.Empty));
+        int goldGet = Economy.instance.money;
+        int g = System.Math.Abs(goldGet - goldStore);
+        // Step is 2% of the gap, at least 1; a gap of 1000 gives 20 per tick, so about 50 ticks.
+        int tempG = System.Math.Max(1, (int)System.Math.Round((double)(g * 0.02f)));
+      
+       
+
+            // Runs on GameManager so the animation keeps going even if this object is turned off.
+            PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction((int)goldStore, (int)goldGet,goldGet>goldStore,tempG));
+        
+
+    }
+
+    /// <summary>
+    /// Moves the shown gold one step every 0.02 s of real time by starting a new coroutine, then
+    /// snaps to the exact amount at the end.
+    /// </summary>
+    IEnumerator RunGoldAction(int gold,int money,bool isadd,int tempG)
+    {
+     if(isadd)
+            
+            {
+                // The last step can overshoot, so the final branch rewrites the text with the
+                // exact formatted money.
+                if (money > gold)
+                {
+                    gold = gold + tempG;
+                    txtGold.gameObject.SetActive(true);
+                    txtGold.enabled = true;
+                    txtGold.text = Economy.IntToCurrencyString(gold, ",");
+                    yield return new WaitForSecondsRealtime(0.02f);
+                    PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction(gold, money, true, tempG));
+                }
+                else
+            
+                {
+                    txtGold.text = Economy.instance.GetMoneyFormated();
+
+
+                    yield return null;
+
+               }
+             }
+      
+            else
+            {
+                if (money < gold)
+                {
+                    gold = gold - tempG;
+                    txtGold.gameObject.SetActive(true);
+                    txtGold.enabled = true;
+                    txtGold.text = Economy.IntToCurrencyString(gold, ",");
+                   
+                    yield return new WaitForSecondsRealtime(0.02f);
+                    PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction(gold, money, false, tempG));
+                }
+                else
+                {
+                    txtGold.text = Economy.instance.GetMoneyFormated();
+           
+                    yield return null;
+            }
+        }
+        
+    }
+}
