@@ -32,7 +32,7 @@ public class CameraFollowTarget : MonoBehaviour
     {
         // isFollowed is never reset, so only the first matching collider ever triggers the camera
         // move.
-        if (collision.gameObject.layer.LayerIsInLayerMask(Lays) && !isFollowed)
+        if (PhysicsUtils.LayerIsInLayerMask(collision.gameObject.layer, Lays) && !isFollowed)
         {
             isFollowed = true;
             if (Target != null)

@@ -35,7 +35,7 @@ public class EnemyCpn : MonoBehaviour {
                         volume = UnityEngine.Random.Range(0.1f, 1f),
                         pitch = UnityEngine.Random.Range(0.6f, 1f)
                     },
-                    delay: 0.5f);
+                    timeDelay: 0.5f);
                 Enem.isdeath = true;
                 // A kill marks the level goal completed and adds this enemy's score.
                 LevelGoalManager.instance.goal.progress = GoalProgress.completed;

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void LimbCollisionEvent(Collision2D collision, StickmanPhysicsLimb limb, LimbCollisionDamage damage);
