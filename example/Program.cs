@@ -1,0 +1,19 @@
+// The host program: the Unity player for the game on the console. It loads the first scene (MainGamePlay), then plays
+// the commands read from standard input, one a line, until the input ends, and prints the screen after each.
+using System;
+
+static class Program
+{
+    static void Main()
+    {
+        Host.Start();
+        Host.Wait(Host.Settle);
+        Console.WriteLine(Host.Show());
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            Console.WriteLine("> " + line.Trim());
+            Console.WriteLine(Host.Run(line));
+        }
+    }
+}
