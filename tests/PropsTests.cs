@@ -1,0 +1,425 @@
+using System.Linq;
+using System.Reflection;
+using ByTheTale.StateMachine;
+using CodeStage.AntiCheat.Detectors;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The level props, traps, effects and small behaviours of LV1 and LV2 (issue 6), with the hits and triggers the
+// physics engine would report.
+public class PropsTests
+{
+    // The level as played from the map selection: its map is the current one.
+    static void Level(string scene)
+    {
+        Host.Start();
+        LogicManager.instance.CurrrentMap = Resources.LoadAll<MapsInfoScriptObjectAble>("Maps").Single(m => "LV" + m.ID == scene);
+        pooled = SimplePool.Instance.pooledObjects.SelectMany(p => p).ToArray();
+        SceneManager.LoadScene(scene);
+        Host.Wait(0.5f);
+        CurrentScoreListener.numScore = 0;
+    }
+
+    static GameObject Go(string name)
+    {
+        return Host.Find(name);
+    }
+
+    static GameObject Limb(string name)
+    {
+        return GameManager.Instance.Player.GetComponentsInChildren<Transform>().First(t => t.name == name).gameObject;
+    }
+
+    static object Field(object o, string name)
+    {
+        return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+    }
+
+    // SimplePool's buffered objects of that name that are out of the pool and showing.
+    static GameObject[] Active(string name)
+    {
+        return pooled.Where(g => g != null && g.name == name && g.activeSelf).ToArray();
+    }
+
+    static GameObject[] pooled;
+
+    static LevelGoal Goal => LevelGoalManager.instance.goal;
+
+    [Fact]
+    public void GoalPropsCompleteTheGoalScoreAndMoveTheRoadMap()
+    {
+        Level("LV1");
+        GameObject ball = Go("Ball");
+        ball.GetComponent<Rigidbody2D>().velocity = new Vector2(8, 0);
+        EngineHost.Collide(Limb("Head"), Go("Bullseye"), 10);
+        EngineHost.Collide(Limb("Body"), Go("TargetRing"), 10);
+        Host.Wait(0.1f);
+        Assert.Equal(300, Goal.Stats.numStats);
+        Assert.Equal(300 + 100, CurrentScoreListener.numScore);
+        Assert.Equal(RigidbodyConstraints2D.FreezeAll, Limb("Head").GetComponent<Rigidbody2D>().constraints);
+        Assert.Equal("+ 300", Object.FindObjectOfType<RisingText>().GetComponent<TextMesh>().text);
+        Host.Wait(2.2f);
+        Assert.Null(Object.FindObjectOfType<RisingText>());
+        EngineHost.TriggerEnter(ball, Go("GoalKeeper"));
+        EngineHost.TriggerEnter(ball, Go("GoalKeeper"));
+        Host.Wait(0.1f);
+        Assert.Equal(GoalProgress.completed, Goal.progress);
+        Assert.Equal(600, Goal.Stats.numStats);
+        Assert.Equal(4f, ball.GetComponent<Rigidbody2D>().velocity.x, 1);
+        Assert.Equal("Goal", Object.FindObjectOfType<RisingText>().GetComponent<TextMesh>().text);
+        Assert.Equal(RoadType.Ms1Cpl, Object.FindObjectOfType<roadmapmission>().getRoadType());
+
+        EngineHost.TriggerEnter(Limb("Head"), Go("Basket"));
+        EngineHost.TriggerEnter(Limb("Head"), Go("Basket"));
+        Assert.Equal(1100, Goal.Stats.numStats);
+        Assert.Equal(400 + 300 + 500, CurrentScoreListener.numScore);
+
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void BoxesAwardEachMissionTierOnce()
+    {
+        Level("LV1");
+        GameObject zone = Go("BoxZone");
+        Transform[] boxes = zone.GetComponentsInChildren<Transform>().Where(t => t.name == "Box").ToArray();
+        int[] scores = { 0, 800, 800, 2300, 2300, 5300 };
+        for (int i = 0; i < 6; i++)
+        {
+            EngineHost.TriggerEnter(boxes[i].gameObject, zone);
+            Assert.Equal(scores[i], CurrentScoreListener.numScore);
+        }
+        EngineHost.TriggerEnter(boxes[0].gameObject, zone);
+        Assert.Equal(5300, CurrentScoreListener.numScore);
+        Assert.Equal(5300, Goal.Stats.numStats);
+        Assert.Equal(RoadType.Ms3Cpl, Object.FindObjectOfType<roadmapmission>().getRoadType());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void GuardsFallToAHardFirstHitAndCountMissionTiers()
+    {
+        Level("LV2");
+        EnemyController[] guards = Go("Guards").GetComponentsInChildren<EnemyController>();
+        GameObject Part(int i, string name) => guards[i].GetComponentsInChildren<Transform>().First(t => t.name == name).gameObject;
+        EngineHost.Collide(Limb("Head"), Part(0, "GuardBody"), 3f);
+        EngineHost.Collide(Limb("Head"), Part(0, "GuardHead"), 10f);
+        Assert.False(guards[0].isdeath);
+        for (int i = 1; i <= 4; i++)
+        {
+            EngineHost.Collide(Limb("Head"), Part(i, "GuardHead"), 4f);
+        }
+        Assert.True(guards[4].isdeath);
+        Assert.Equal(RigidbodyType2D.Dynamic, Part(4, "GuardBody").GetComponent<Rigidbody2D>().bodyType);
+        Assert.Equal(4 * 30, Goal.Stats.numStats);
+        Assert.Equal(3 * 1200 + 2500, CurrentScoreListener.numScore);
+
+        EngineHost.TriggerEnter(Part(4, "GuardBody"), Part(5, "Sense"));
+        Assert.True(guards[5].isdeath);
+        Assert.Equal(RigidbodyType2D.Kinematic, Part(5, "GuardBody").GetComponent<Rigidbody2D>().bodyType);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ArrowsRocketSharksAndPatrolReactToTheDriver()
+    {
+        Level("LV2");
+        EngineHost.TriggerEnter(Limb("Head"), Go("ArrowTrap"));
+        Host.Wait(1.2f);
+        GameObject[] arrows = Active("Arrow").Where(a => a.GetComponent<rotateArrow>() != null).ToArray();
+        Assert.Equal(2, arrows.Length);
+        Assert.NotEqual(Vector2.zero, arrows[0].GetComponent<Rigidbody2D>().velocity);
+        EngineHost.Collide(arrows[0], Go("CastleWall"), 5);
+        EngineHost.Collide(arrows[1], Limb("Body"), 5);
+        Assert.Equal(RigidbodyType2D.Static, arrows[0].GetComponent<Rigidbody2D>().bodyType);
+        Assert.Equal(Limb("Body").transform, arrows[1].transform.parent);
+        Assert.Single(Active("Blood"));
+        Host.Wait(8f);
+        Assert.False(arrows[0].activeSelf);
+
+        GameObject flyer = Go("Flyer");
+        EngineHost.TriggerEnter(Limb("Head"), flyer);
+        Vector3 at = flyer.transform.position;
+        Host.Wait(0.5f);
+        Assert.Equal(at, flyer.transform.position);
+        Assert.Equal(RigidbodyType2D.Dynamic, flyer.GetComponentInChildren<Rigidbody2D>().bodyType);
+        Assert.Equal(2, Active("Explosion").Length);
+
+        GameObject rocket = Go("Rocket");
+        EngineHost.Collide(Limb("HandL"), rocket, 2);
+        Host.Wait(0.5f);
+        Assert.True(rocket.GetComponent<WayPoints>().isactive);
+        Assert.True(Go("Flame").activeSelf);
+        Assert.True(rocket.transform.position.y > 2);
+        EngineHost.TriggerEnter(rocket, Go("Ground"));
+        Assert.False(rocket.activeSelf);
+
+        SharkMovement shark = Go("Shark").GetComponent<SharkMovement>();
+        EngineHost.TriggerEnter(Limb("LowerLegL"), Go("Water"));
+        EngineHost.Step();
+        Assert.Same(Limb("LowerLegL"), shark.Target);
+        EngineHost.TriggerEnter(Limb("LowerLegL"), Go("Jaws"));
+        Assert.False(shark.getCanFinding());
+        Assert.False(Limb("LowerLegL").GetComponent<HingeJoint2D>().enabled);
+
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ForcesAndTntPushAndExplode()
+    {
+        Level("LV1");
+        GameObject box = Go("Box");
+        Rigidbody2D rb = box.GetComponent<Rigidbody2D>();
+        rb.bodyType = RigidbodyType2D.Dynamic;
+        box.transform.position = Go("Bubble").transform.position + Vector3.up * 3;
+        EngineHost.TriggerStay(box, Go("Wind"));
+        EngineHost.CollideStay(box, Go("Jumper"), 1);
+        EngineHost.Collide(box, Go("Bubble"), 4);
+        Host.Wait(0.05f);
+        Assert.True(rb.velocity.y > 0);
+
+        EngineHost.Collide(Limb("Head"), Go("Ring"), 3);
+        Host.Wait(0.1f);
+        Assert.Equal(Color.red, Go("Ring").GetComponent<SpriteRenderer>().color);
+        Assert.Equal(Limb("Head").transform, Object.FindObjectOfType<Follow>().target);
+        EngineHost.TriggerEnter(Limb("Head"), Go("CameraZone"));
+        Assert.Equal(30f, Com.LuisPedroFonseca.ProCamera2D.ProCamera2D.Instance.ScreenSize);
+        EngineHost.TriggerEnter(Limb("Head"), Go("Gloves"));
+        Assert.True(Go("Glove").GetComponent<Animator>().GetBool("KnockOut"));
+        EngineHost.Collide(Limb("Head"), Go("Spikes"), 1);
+        Assert.Single(Active("Blood"));
+
+        Host.Wait(2.5f);
+        GameObject barrier = Go("BarrierBlack");
+        Assert.True(barrier.GetComponent<BarrierBlack>().isUp);
+        EngineHost.Collide(Limb("Body"), barrier, 4);
+        Assert.True(Limb("Body").GetComponent<Rigidbody2D>().velocity == Vector2.zero);
+
+        GameObject tnt = Go("TNT");
+        EngineHost.Collide(Limb("Head"), tnt, 0.1f);
+        EngineHost.Step();
+        Assert.True(tnt.GetComponent<PointEffector2D>().enabled);
+        Assert.Equal(6f, tnt.GetComponent<CircleCollider2D>().radius);
+        Assert.Single(Active("Explosion"));
+        Assert.Contains("explosion", SoundManager.Played);
+        Host.Wait(0.6f);
+        Assert.True(tnt == null);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TntGoesOffAboveItsDamageAndTheTimerAfterItsFuse()
+    {
+        Level("LV1");
+        GameObject tnt = Go("TNT"), timer = Go("TNTTimer"), box = Go("Box");
+        EngineHost.Collide(box, tnt, 8f);
+        EngineHost.Collide(box, timer, 20f);
+        Host.Wait(0.5f);
+        Assert.False(tnt.GetComponent<PointEffector2D>().enabled);
+        Assert.False(timer.GetComponent<PointEffector2D>().enabled);
+        EngineHost.Collide(box, tnt, 8.1f);
+        EngineHost.Collide(box, timer, 20.1f);
+        Host.Wait(2.9f);
+        Assert.True(tnt == null);
+        Assert.False(timer.GetComponent<PointEffector2D>().enabled);
+        Host.Wait(0.2f);
+        Assert.True(timer.GetComponent<PointEffector2D>().enabled);
+    }
+
+    [Fact]
+    public void WaterSplashesOncePerQuarterSecond()
+    {
+        Level("LV2");
+        GameObject water = Go("Water"), foot = Limb("FootL");
+        EngineHost.TriggerEnter(foot, water);
+        EngineHost.TriggerEnter(foot, water);
+        Assert.Single(Active("bongbongwater"));
+        Host.Wait(0.3f);
+        EngineHost.TriggerEnter(foot, water);
+        Assert.Equal(2, Active("bongbongwater").Length);
+        Assert.Equal(3, water.GetComponent<Water2DController>().getTarget().Count);
+    }
+
+    [Fact]
+    public void PoolsHandOutAndTakeBackEffectsAndSounds()
+    {
+        Level("LV1");
+        SimplePool pool = SimplePool.Instance;
+        GameObject[] blood = Enumerable.Range(0, 4).Select(i => pool.GetObjectForType("Blood", true)).ToArray();
+        Assert.Null(blood[3]);
+        Assert.Null(pool.GetObjectForType("Nothing", false));
+        pool.PoolObject(blood[0]);
+        Assert.Same(blood[0], pool.GetObjectForType("Blood", true));
+        Host.Wait(2.6f);
+        Assert.False(blood[1].activeSelf);
+
+        GameObject dust = Host.Prefab("Dust");
+        Host.Add<DustParticle>(dust, "ps", new[] { Host.Add<ParticleSystem>(dust) });
+        DustParticle d = UnityPoolManager.instance.PopOrCreate(dust.GetComponent<DustParticle>());
+        d.SetupParticle(Vector3.one, Quaternion.identity, 1f);
+        Assert.Equal(2.5f, d.ps[0].startSize);
+        Host.Wait(5.1f);
+        Assert.False(d.gameObject.activeSelf);
+        Assert.Same(d, UnityPoolManager.instance.PopOrCreate(dust.GetComponent<DustParticle>()));
+        Assert.True(d.gameObject.activeSelf);
+
+        EffectsManager fx = EffectsManager.instance;
+        SoundPlayerInstance scream = fx.PlaySoundOnce("scream_0", new SoundPlaySettings());
+        Assert.True(scream.gameObject.activeSelf);
+        Assert.Null(fx.PlaySoundOnce("scream_0", new SoundPlaySettings(), 0.5f));
+        Host.Wait(1.6f);
+        Assert.False(scream.gameObject.activeSelf);
+        Assert.Same(scream, fx.PlaySoundOnce("scream_0", new SoundPlaySettings()));
+        fx.PlayMusic();
+        SoundPlayerInstance music = fx.musicPlayer;
+        fx.PlayMusic();
+        Assert.Same(music, fx.musicPlayer);
+        Assert.True(music.audioSource.isPlaying && music.audioSource.loop);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void SoundsWaitTheirDelayAndTheMenuPlaysOnlyShopSounds()
+    {
+        Level("LV1");
+        Assert.Null(EffectsManager.instance.PlaySoundOnce("crash", new SoundPlaySettings()));
+        Host.Wait(0.6f);
+        Assert.NotNull(EffectsManager.instance.PlaySoundOnce("crash", new SoundPlaySettings()));
+        EngineHost.SceneBuilder = null;
+        EngineHost.SetScenes("Menu");
+        SceneManager.LoadScene("Menu");
+        Host.Wait(2f);
+        Assert.Null(EffectsManager.instance.PlaySoundOnce("crash-1", new SoundPlaySettings()));
+    }
+
+    [Fact]
+    public void SlowMotionEasesInHoldsAndEasesOut()
+    {
+        Level("LV1");
+        SlowmotionManager slow = SlowmotionManager.instance;
+        slow.CreateSlowmotion(new SlowmotionManager.SlowmotionParams(0.25f, 0.5f, 1f, 0.5f));
+        slow.CreateSlowmotion(new SlowmotionManager.SlowmotionParams(0.5f, 0f, 9f, 0f));
+        Host.Wait(0.25f);
+        Assert.Equal(SlowmotionManager.SlowmotionState.transitionIn, slow.state);
+        Assert.InRange(Time.timeScale, 0.5f, 0.75f);
+        Host.Wait(0.5f);
+        Assert.Equal(SlowmotionManager.SlowmotionState.duration, slow.state);
+        Assert.Equal(0.25f, Time.timeScale);
+        Assert.Equal(0.005f, Time.fixedDeltaTime, 4);
+        Host.Wait(1.6f);
+        Assert.Equal(SlowmotionManager.SlowmotionState.none, slow.state);
+        Assert.Equal(1f, Time.timeScale);
+
+        SlowMotion motion = SlowMotion.instance;
+        EngineHost.Step();
+        motion.CreateSlowmotion(5f, 1f);
+        EngineHost.Step();
+        Assert.Equal(0.3f, Time.timeScale);
+    }
+
+    [Fact]
+    public void EffectsAnimateFadeAndExpire()
+    {
+        Level("LV1");
+        int ran = 0;
+        CoroutineManager.instance.RunAction(() => ran++, 3L);
+        Host.Wait(2 * EngineHost.FrameTime);
+        Assert.Equal(0, ran);
+        EngineHost.Step();
+        Assert.Equal(1, ran);
+
+        GameObject panel = Host.Go("Panel");
+        Host.Add<CanvasRenderer>(panel);
+        UIFader.instance.Fade(new FadeSettings { fadeGroupRoot = panel, startAlpha = 1, endAlpha = 0, fadeTime = 0.25f });
+        Host.Wait(0.3f);
+        Assert.Equal(0f, panel.GetComponent<CanvasRenderer>().GetAlpha());
+        Assert.False(panel.activeSelf);
+
+        GameObject stars = Host.Go("Stars");
+        Image[] Imgs(int n) => Enumerable.Range(0, n).Select(i =>
+        {
+            Image img = Host.Img("I", stars);
+            img.fillAmount = 0;
+            return img;
+        }).ToArray();
+        Image[] stats = Imgs(3);
+        GoalGroup group = Host.Add<GoalGroup>(stars, "stats", stats, "thangs", Imgs(2), "bonuss",
+            Enumerable.Range(0, 3).Select(i => Host.Txt("B", stars)).ToArray());
+        EngineHost.Step();
+        group.setupStarsAndBonus(3);
+        Host.Wait(3f);
+        Assert.True(stats.All(s => s.enabled && s.fillAmount >= 1) && group.bonuss.All(b => b.enabled));
+
+        Animator anim = Host.Add<Animator>(Host.Go("Star"));
+        anim.currentClip = new AnimationClip();
+        starAnim star = Host.Add<starAnim>(Host.Add<Image>(anim.gameObject).gameObject);
+        EngineHost.Step();
+        Assert.InRange(anim.currentClip.frameRate, 40f, 500f);
+        anim.enabled = false;
+        star.StartCoroutine(star.setonStart());
+        Host.Wait(2.6f);
+        Assert.True(anim.enabled);
+
+        Image hint = Go("Hint").GetComponent<Image>();
+        Assert.Equal(0f, hint.material.color.a, 2);
+        Assert.NotEqual(0f, Go("Ring").transform.localEulerAngles.z);
+        Assert.NotEqual(0f, Go("Bubble").transform.eulerAngles.z);
+        ParticleSystem sparkles = Go("Sparkles").GetComponent<ParticleSystem>();
+        sparkles.SetParticles(new[] { new ParticleSystem.Particle { position = new Vector3(100, 14, 0) } }, 1);
+        EngineHost.Step();
+        var p = new ParticleSystem.Particle[1];
+        sparkles.GetParticles(p);
+        Assert.True(p[0].position.x > 100);
+
+        EngineHost.Collide(Limb("Head"), Go("Ring"), 3);
+        GameObject fire = Object.FindObjectOfType<Follow>().gameObject;
+        Host.Wait(5.1f);
+        Assert.True(fire == null);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void RobotAndSharkIdleWanderAndTurnFromWalls()
+    {
+        Level("LV2");
+        ExampleCharacter robot = Go("Robot").GetComponent<ExampleCharacter>();
+        SharkCharator shark = Go("IdleShark").GetComponent<SharkCharator>();
+        Assert.True(robot.IsCurrentState<ExampleCharacterIdle>() && shark.IsCurrentState<SharkIdle>());
+        Host.Wait(2.1f);
+        Assert.True(robot.IsCurrentState<ExampleCharacterWander>() && shark.IsCurrentState<SharkWander>());
+        Assert.Equal(1f, shark.transform.position.z);
+        robot.transform.rotation = Quaternion.identity;
+        robot.SendMessage("OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { normal = Vector3.back } } });
+        Assert.True(Vector3.Distance(Vector3.back, robot.transform.forward) < 0.01f);
+        Vector3 at = robot.transform.position;
+        Host.Wait(1f);
+        Assert.True(Vector3.Distance(at + Vector3.back, robot.transform.position) < 0.05f);
+        Host.Wait(2.5f);
+        Assert.True(shark.IsCurrentState<SharkIdle>() && robot.IsCurrentState<ExampleCharacterWander>());
+        Host.Wait(1f);
+        Assert.True(robot.IsCurrentState<ExampleCharacterIdle>());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AntiCheatDetectionMarksTheCheater()
+    {
+        Level("LV2");
+        AntiCheat guard = Go("AntiCheat").GetComponent<AntiCheat>();
+        Assert.False((bool)Field(guard, "CheaterDetected"));
+        ObscuredCheatingDetector.FireDetection();
+        Assert.True((bool)Field(guard, "CheaterDetected"));
+    }
+
+    [Fact]
+    public void FpsDisplayDrawsTheFrameTime()
+    {
+        Level("LV2");
+        Host.Wait(4f);
+        Assert.Equal(new[] { "16.7 ms (60 fps)" }, GUI.drawnLabels);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+}
