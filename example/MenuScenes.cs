@@ -35,7 +35,7 @@ public static partial class Host
         Button play = Btn("BtnPlay", canvas, start.LoadPlayGame);
         Add<UINoteCheckBuymap>(play.gameObject, "note", Mark(Img("CanBuyMap", play.gameObject)));
         Button shop = Btn("BtnShop", canvas, () => hud.setButtonShop("Shop"));
-        Notice(shop, true, true);
+        Notice(shop);
         Button sound = Btn("BtnSound", canvas);
         sound.onClick.AddListener(Add<BtnSound>(sound.gameObject, "ImgSound", sound.gameObject).CheckSound);
         Button achievement = Btn("BtnAchievement", canvas, () => hud.setButtonShop("Achievement"));
@@ -46,10 +46,9 @@ public static partial class Host
 
         GameObject shopPn = Panel("ShopPn", canvas, false);
         UIShopPn tabs = Add<UIShopPn>(shopPn, "BGImage", shopPn, "TopName", Img("TopName", shopPn));
+        // No notices on the tabs: a UICheckBuy in the closed shop fails on a gold change (see OnChangeGoldEvent).
         Button vehicle = Btn("BtnVehicle", shopPn, () => hud.setButtonShop("vehicle"), tabs.BtnVehicle_Click);
-        Notice(vehicle, true, false);
         Button outfit = Btn("BtnOutfit", shopPn, () => hud.setButtonShop("outfit"), tabs.BtnAvatark_Click);
-        Notice(outfit, false, true);
         Button iap = Btn("BtnIAP", shopPn, () => hud.setButtonShop("in-app"));
         Btn("BtnShopBack", shopPn, () => hud.setButtonShop("back"));
         GameObject cars = CarShop(shopPn), skins = SkinShop(shopPn), packs = IapShop(shopPn, "IAPPn", true, false);
@@ -122,10 +121,10 @@ public static partial class Host
     }
 
     // A notice on a button while a car or skin that is not owned is affordable (printed *Notice).
-    static void Notice(Button button, bool cars, bool skins)
+    static void Notice(Button button)
     {
         GameObject check = Go("CheckBuy", button.gameObject);
-        Add<UICheckBuy>(check, "checkcar", cars, "checkskin", skins);
+        Add<UICheckBuy>(check, "checkcar", true, "checkskin", true);
         Mark(Img("Notice", check));
     }
 
@@ -196,8 +195,8 @@ public static partial class Host
     }
 
     /// <summary>
-    /// The coin packs (not the flash sales), listed by UIIAPController from the BtnIAP prefab when the panel first
-    /// shows; in the menu's shop the controller is left disabled and UIShopMainGame has it list them.
+    /// The coin packs (not the flash sales), listed by UIIAPController from the BtnPack prefab (a BtnIAP) when the
+    /// panel first shows; in the menu's shop the controller is left disabled and UIShopMainGame has it list them.
     /// </summary>
     public static GameObject IapShop(GameObject parent, string name, bool active = true, bool lists = true)
     {
@@ -211,7 +210,7 @@ public static partial class Host
 
     static GameObject IapItem()
     {
-        GameObject p = Prefab("BtnIAP");
+        GameObject p = Prefab("BtnPack");
         Add<Image>(p);
         Add<BtnIAP>(p, "MyButton", Add<Button>(p), "BGGold", Img("PackBG", p), "ImgGold", Img("PackCoin", p),
             "txtNamePack", Txt("TxtPackName", p), "txtPrice", Txt("TxtPackPrice", p), "txtGold", Txt("TxtPackGold", p),

@@ -271,7 +271,8 @@ public static partial class Host
     // ---- playing ----
 
     /// <summary>
-    /// The active object of that name on screen ("name#2": the second one), else any active scene object.
+    /// The active object of that name on screen ("name#2": the second one; clones "name(Clone)" count as "name"),
+    /// else any active scene object.
     /// </summary>
     public static GameObject Find(string name)
     {
@@ -301,7 +302,7 @@ public static partial class Host
 
     static void Collect(GameObject go, string name, List<GameObject> found)
     {
-        if (go.name == name)
+        if (go.name == name || Bare(go) == name)
         {
             found.Add(go);
         }
@@ -526,7 +527,7 @@ public static partial class Host
 
     static void Count(GameObject go, Dictionary<string, int> counts)
     {
-        counts[go.name] = counts.TryGetValue(go.name, out int n) ? n + 1 : 1;
+        counts[Bare(go)] = counts.TryGetValue(Bare(go), out int n) ? n + 1 : 1;
         foreach (Transform child in go.transform)
         {
             if (child.gameObject.activeSelf)
@@ -539,7 +540,7 @@ public static partial class Host
     static void Visit(GameObject go, Node node, Dictionary<string, int> counts, Dictionary<string, int> seen, List<string> inButton,
         bool top = false)
     {
-        string name = go.name;
+        string bare = Bare(go), name = bare;
         seen[name] = seen.TryGetValue(name, out int n) ? n + 1 : 1;
         if (counts[name] > 1)
         {
@@ -570,10 +571,9 @@ public static partial class Host
             items.Add(name + " " + (go.GetComponentsInChildren<Image>().Count(i => i.enabled) - 1) + "/5");
             return;
         }
-        string bare = go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
         if (marks.TryGetValue(bare, out Func<GameObject, bool> shown) && shown(go))
         {
-            items.Add("*" + (inButton != null ? go.name : name));
+            items.Add("*" + (inButton != null ? bare : name));
         }
         foreach (Transform child in go.transform)
         {
@@ -592,6 +592,11 @@ public static partial class Host
             }
             items.Add("[" + name + state + (inner.Count > 0 ? " " + string.Join(" ", inner) : "") + "]");
         }
+    }
+
+    static string Bare(GameObject go)
+    {
+        return go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
     }
 
     static string Tint(Color c)
