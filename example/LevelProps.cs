@@ -23,47 +23,15 @@ public static partial class Host
         }
         people = 1 << PlayerLayer | 1 << PlayerOutCarLayer;
         walls = LayerMask.GetMask("Default", "Ground");
-        foreach (GameObject driver in new[] { PlayerPrefab, PlayerPrefabMotor })
-        {
-            foreach (Transform t in driver != null ? driver.GetComponentsInChildren<Transform>() : new Transform[0])
-            {
-                t.gameObject.layer = PlayerLayer;
-                t.gameObject.tag = "Player";
-                if (t.GetComponent<StickmanhandControl>() != null)
-                {
-                    Add<StickmanHandGrabRocket>(t.gameObject, "layers", (LayerMask)(1 << RocketLayer));
-                }
-            }
-        }
-        // The motorbike's front wheel gets heavier as it tilts.
-        foreach (GameObject car in Resources.LoadAll<GameObject>("Car/CarPrebs"))
-        {
-            foreach (Transform wheel in car.transform)
-            {
-                if (wheel.name == "WheelFront" && car.GetComponent<SimpleCarController>().MyCarInfo.isMotor)
-                {
-                    Add<CrazyMotor>(car, "FronWheel", wheel.gameObject);
-                }
-            }
-        }
 
         Add<EffectDestroy>(Fx(Pooled("Explosion"), false), "OnlyDeactivate", true);
         Add<CFX_AutoDestructShuriken>(Fx(Pooled("Blood"), false), "OnlyDeactivate", true);
-        Add<CFX_AutoDestructShuriken>(Fx(Pooled("CFX4 Explosion SoftEdge Air"), false), "OnlyDeactivate", true);
         GameObject arrow = Pooled("Arrow");
         Body(arrow);
         Add<BoxCollider2D>(arrow);
         Add<SpriteRenderer>(arrow);
         Add<SpriteRenderer>(Go("Tip", arrow, false));
         Add<rotateArrow>(arrow, "_LayerColl", walls, "_LayerObject", (LayerMask)(1 << ObjectLayer | 1 << GuardLayer), "_layerpeople", people);
-        GameObject shell = Pooled("fireBallBase");
-        Body(shell);
-        Add<CircleCollider2D>(shell);
-        Add<BulletCollision>(shell);
-        if (shell.transform.childCount == 0)
-        {
-            Fx(Go("Flame", shell), true);
-        }
         Add<DisableOntime>(Fx(Go("Drops", Pooled("bongbongwater")), false));
 
         // EffectsManager's pooled sound player and the clips its callers name (1 s each).

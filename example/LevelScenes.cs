@@ -36,8 +36,9 @@ public static partial class Host
         Add<Rigidbody2D>(shell);
         Add<CircleCollider2D>(shell);
         Add<BulletCollision>(shell);
+        Fx(Go("Flame", shell), true);
         GameObject blast = Prefab("CFX4 Explosion SoftEdge Air");
-        Add<ParticleSystem>(blast);
+        Add<CFX_AutoDestructShuriken>(Fx(blast, false), "OnlyDeactivate", true);
         PoolPrefabs.Add(shell);
         PoolPrefabs.Add(blast);
     }
@@ -58,9 +59,17 @@ public static partial class Host
             Add<CircleCollider2D>(wheel);
             car.AddComponent<WheelJoint2D>().connectedBody = Add<Rigidbody2D>(wheel);
         }
-        GameObject outCar = Go("OUTCAR", car);
-        outCar.tag = "OUTCAR";
-        Add<BoxCollider2D>(outCar).isTrigger = true;
+        foreach (string tag in new[] { "OUTCAR", "CheckOutCar" })
+        {
+            GameObject trigger = Go(tag, car);
+            trigger.tag = tag;
+            Add<BoxCollider2D>(trigger).isTrigger = true;
+        }
+        if (info.isMotor)
+        {
+            // The motorbike's front wheel gets heavier as it tilts.
+            Add<CrazyMotor>(car, "FronWheel", wheels[1]);
+        }
         List<GameObject> Pieces(string name) => new List<GameObject> { Go(name, car) };
         Add<CarbrokenController>(car, "ListCpnCar", new List<Transform>(), "ListObjectNormalDame", Pieces("Bumper"),
             "ListObjectNormalDame1", Pieces("Door"), "ListObjectNormalDame2", Pieces("Roof"), "ListSpecial", Pieces("Spare"));
@@ -89,6 +98,8 @@ public static partial class Host
     static GameObject Stickman(string name, bool motor)
     {
         GameObject p = Prefab(name);
+        p.layer = PlayerLayer;
+        p.tag = "Player";
         Rigidbody2D hip = Add<Rigidbody2D>(p);
         Add<StickmanPlayer>(p);
         Add<PlayerController>(p, "isPlayerMotor", motor);
@@ -99,6 +110,8 @@ public static partial class Host
             foreach (string side in paired ? new[] { "L", "R" } : new[] { "" })
             {
                 GameObject limb = Go(id + side, p);
+                limb.layer = PlayerLayer;
+                limb.tag = "Player";
                 Add<BoxCollider2D>(limb);
                 Add<Rigidbody2D>(limb);
                 Add<HingeJoint2D>(limb).connectedBody = hip;
@@ -107,6 +120,7 @@ public static partial class Host
                 if (id == PlayerComponentID.Hand)
                 {
                     Add<StickmanhandControl>(limb);
+                    Add<StickmanHandGrabRocket>(limb, "layers", (LayerMask)(1 << RocketLayer));
                 }
                 limbs[id + side] = limb;
             }
