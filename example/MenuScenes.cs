@@ -1,5 +1,6 @@
 // Scene builders of the menu scenes (MainGamePlay: the main menu and its shop; Loading; SelectMap), the root object
-// kept across scenes, and the shop panels (cars, outfits, coin packs) that the level scenes' shop reuses.
+// kept across scenes, and the shop panels (cars, outfits, coin packs) that the level scenes' shop reuses. The menu
+// also holds the store's and ads' entry points: remove-ads, free coins for a video, the flash sale, the leaderboard.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,7 +8,7 @@ using Object = UnityEngine.Object;
 
 public static partial class Host
 {
-    static GameObject iapPrefab, mapPrefab;
+    static GameObject iapPrefab, mapPrefab, salePrefab;
 
     static T[] All<T>(string folder) where T : Object
     {
@@ -32,7 +33,8 @@ public static partial class Host
         UIStartScene start = Add<UIStartScene>(canvas);
         UIHUDStartScene hud = Add<UIHUDStartScene>(canvas);
         GoldBar(canvas);
-        Button play = Btn("BtnPlay", canvas, start.LoadPlayGame);
+        // An interstitial on the way to the maps (skipped once after an x2-gold video at a finish).
+        Button play = Btn("BtnPlay", canvas, start.ShowIntertial, start.LoadPlayGame);
         Add<UINoteCheckBuymap>(play.gameObject, "note", Mark(Img("CanBuyMap", play.gameObject)));
         Button shop = Btn("BtnShop", canvas, () => hud.setButtonShop("Shop"));
         Notice(shop);
@@ -42,6 +44,9 @@ public static partial class Host
         Add<UIBtnAchievement>(achievement.gameObject, "AnimatorStar", Mark(Go("AchievementStar", achievement.gameObject)));
         Button noAds = Btn("BtnNoAds", canvas, () => hud.setButtonShop("remove-ads"));
         Btn("BtnFreeCoins", canvas, start.BtnWatchVideo_Click);
+        Btn("BtnVideoReward", canvas, start.ShowReward);
+        Button board = Btn("BtnLeaderboard", canvas);
+        board.onClick.AddListener(Add<LeaderBroadController>(board.gameObject).ShowLeaderBroad);
         Btn("BtnSetGold", canvas, start.setgold);
 
         GameObject shopPn = Panel("ShopPn", canvas, false);
@@ -60,9 +65,17 @@ public static partial class Host
         GameObject removeAds = Panel("RemoveAdsPn", canvas, false);
         Btn("BtnBuyNoAds", removeAds, start.purchaseAds);
         Btn("BtnNoAdsBack", removeAds, () => hud.setButtonShop("remove-ads-off"));
+        GameObject sale = Panel("FlashSalePn", canvas, false);
+        GameObject saleList = Go("SaleList", sale);
+        salePrefab = salePrefab ?? PackItem(true);
+        Add<UIFlashSalesControl>(saleList, "_scroll", Add<ScrollRect>(saleList), "pref", salePrefab);
+        Btn("BtnFlashSaleX", sale, () => hud.setButtonShop("flash-sale"));
+        Button saleBtn = Btn("BtnFlashSale", canvas, () => hud.setflashsale(true));
+        Add<FlashSaleController>(canvas, "pnFs", sale, "btnFs", saleBtn.gameObject,
+            "txtTime", Txt("TxtSaleTime", saleBtn.gameObject));
         With(hud, "ShopPn", shopPn, "VehiclePn", cars, "Outfitpn", skins, "IAPpn", packs, "btnVehicle", vehicle.gameObject,
             "btnOutfit", outfit.gameObject, "btnIAP", iap.gameObject, "Achievement", achievements, "PnremoveAds", removeAds,
-            "BtnAds", noAds.gameObject);
+            "BtnAds", noAds.gameObject, "flashsale", sale);
     }
 
     static void Loading()
@@ -83,6 +96,7 @@ public static partial class Host
         GameObject buttons = Go("MapButtons", canvas);
         Button trial = Btn("BtnFreeTrial", buttons), unlock = Btn("BtnUnlock", buttons), play = Btn("BtnPlay", buttons);
         Add<btnFreeTrial>(trial.gameObject, "MyButton", trial);
+        Add<UIBtnFreeTrial>(trial.gameObject);
         Add<btnUnlockMap>(unlock.gameObject, "MyButton", unlock);
         MapsInfoScriptObjectAble first = All<MapsInfoScriptObjectAble>("Maps").OrderBy(m => m.ID).FirstOrDefault();
         Add<UIBtnMapPlay>(play.gameObject, "MyButton", play, "MapInfo", first);
@@ -103,7 +117,7 @@ public static partial class Host
         GameObject note = Go("Note", notEnough);
         // On the canvas, so that it counts the videos before the panel first opens.
         Add<UINote>(canvas, "Note", note, "textnumber", Txt("TxtVideos", note));
-        Button video = Btn("BtnWatchVideo", notEnough);
+        Button video = Btn("BtnWatchVideo", notEnough, enough.WatchVideo);
         video.onClick.AddListener(Add<UIBtnWatchvideo>(video.gameObject).BtnWatchVideo_Click);
         Btn("BtnOpenShop", notEnough, enough.OpenShop);
         Btn("BtnNotEnoughX", notEnough, () => select.SetBGNotEnough(false));
@@ -204,18 +218,29 @@ public static partial class Host
         GameObject scroll = Go("IAPScroll", pn), list = Go("IAPList", scroll);
         ScrollRect rect = Add<ScrollRect>(scroll);
         rect.content = Add<RectTransform>(list);
-        Add<UIIAPController>(list, "MyScroll", rect, "pref", iapPrefab = iapPrefab ?? IapItem()).enabled = lists;
+        Add<UIIAPController>(list, "MyScroll", rect, "pref", iapPrefab = iapPrefab ?? PackItem(false)).enabled = lists;
         return pn;
     }
 
-    static GameObject IapItem()
+    // A coin pack (BtnIAP), or a flash-sale pack (btnIapSales, also with its sale gold): name, price or *Video, gold,
+    // *NoAds, and stars that show one by one.
+    static GameObject PackItem(bool sale)
     {
-        GameObject p = Prefab("BtnPack");
+        GameObject p = Prefab(sale ? "BtnSalePack" : "BtnPack");
         Add<Image>(p);
-        Add<BtnIAP>(p, "MyButton", Add<Button>(p), "BGGold", Img("PackBG", p), "ImgGold", Img("PackCoin", p),
+        object[] fields = { "MyButton", Add<Button>(p), "BGGold", Img("PackBG", p), "ImgGold", Img("PackCoin", p),
             "txtNamePack", Txt("TxtPackName", p), "txtPrice", Txt("TxtPackPrice", p), "txtGold", Txt("TxtPackGold", p),
             "txtSkin", Txt("TxtPackSkin", p), "txtVehicle", Txt("TxtPackVehicle", p), "ImgVideo", Mark(Img("Video", p)),
-            "RemoveAds", Mark(Img("NoAds", p)), "Star", Enumerable.Range(0, 5).Select(i => Go("PackStar", p, false)).ToArray());
+            "RemoveAds", Mark(Img("NoAds", p)),
+            sale ? "Stars" : "Star", Enumerable.Range(0, 5).Select(i => Mark(Go("PackStar", p, false))).ToArray() };
+        if (sale)
+        {
+            Add<btnIapSales>(p, fields.Concat(new object[] { "txtGoldFs", Txt("TxtPackSaleGold", p) }).ToArray());
+        }
+        else
+        {
+            Add<BtnIAP>(p, fields);
+        }
         return p;
     }
 

@@ -1,15 +1,18 @@
 // The host's side of a Unity player: it starts the game, builds each scene's objects (the scene builders are in
-// MenuScenes.cs and LevelScenes.cs), steps frames, taps and holds on-screen buttons, reports hits and trigger exits,
-// and prints what the screen shows. Console program and tests use the same API.
+// MenuScenes.cs and LevelScenes.cs), steps frames, taps and holds on-screen buttons, reports hits and triggers
+// entered or left, and prints what the screen shows. Console program and tests use the same API.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using DevOne.LocalAnalytic;
+using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
+using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using UnitySampleAssets.CrossPlatformInput;
 using Object = UnityEngine.Object;
@@ -53,13 +56,25 @@ public static partial class Host
         PoolPrefabs.Clear();
         Logs.Clear();
         PlayerPrefab = PlayerPrefabMotor = null;
-        iapPrefab = mapPrefab = null;
+        iapPrefab = mapPrefab = salePrefab = null;
         EngineHost.LogHandler = Logs.Add;
         EngineHost.SetScenes(Scenes);
         EngineHost.SceneBuilder = Build;
         BuildPrefabs();
         BuildPropPrefabs();
         EngineHost.LoadScene(scene);
+        EngineHost.Step();
+    }
+
+    /// <summary>
+    /// The app started again with what it saved (PlayerPrefs): LocalAnalytic counts a new launch and the first scene
+    /// loads anew (objects kept across scenes stay: the stand-in is one process).
+    /// </summary>
+    public static void Relaunch()
+    {
+        LocalAnalytic.Relaunch();
+        Time.timeScale = 1f;
+        SceneManager.LoadScene(Scenes[0]);
         EngineHost.Step();
     }
 
@@ -397,6 +412,11 @@ public static partial class Host
         return Pair(a, b, (x, y) => EngineHost.Collide(x, y, speed));
     }
 
+    public static string Enter(string a, string trigger)
+    {
+        return Pair(a, trigger, EngineHost.TriggerEnter);
+    }
+
     public static string Exit(string a, string trigger)
     {
         return Pair(a, trigger, EngineHost.TriggerExit);
@@ -428,13 +448,16 @@ public static partial class Host
     }
 
     /// <summary>
-    /// One console command (tap, hold, release NAME; wait SECONDS; hit A B SPEED; exit A B; show), then the screen.
+    /// One console command (tap, hold, release NAME; wait SECONDS; hit A B SPEED; enter A B; exit A B; relaunch; show),
+    /// then what the game logged and the service stand-ins were sent meanwhile, and the screen.
     /// </summary>
     public static string Run(string line)
     {
         string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         string cmd = w.Length > 0 ? w[0].ToLowerInvariant() : "show";
-        int errors = EngineHost.Exceptions.Count;
+        int errors = EngineHost.Exceptions.Count, logs = Logs.Count, events = FB.LoggedEvents.Count;
+        Local board = Board();
+        int ads = AdsStandIn.InterstitialsShown, scores = board?.ReportedScores.Count ?? 0, boards = board?.LeaderboardShown ?? 0;
         float number = 0f;
         string said = null;
         try
@@ -442,15 +465,21 @@ public static partial class Host
             if (cmd == "show" && w.Length <= 1)
             {
             }
+            else if (cmd == "relaunch" && w.Length == 1)
+            {
+                Relaunch();
+                Wait(Settle);
+            }
             else if (cmd == "wait" && w.Length == 2 && Number(w[1], out number))
             {
                 Wait(number);
             }
             else if ((cmd == "tap" || cmd == "hold" || cmd == "release") && w.Length == 2
-                || cmd == "hit" && w.Length == 4 && Number(w[3], out number) || cmd == "exit" && w.Length == 3)
+                || cmd == "hit" && w.Length == 4 && Number(w[3], out number)
+                || (cmd == "enter" || cmd == "exit") && w.Length == 3)
             {
                 said = cmd == "tap" ? Tap(w[1]) : cmd == "hold" ? Hold(w[1]) : cmd == "release" ? Release(w[1])
-                    : cmd == "hit" ? Hit(w[1], w[2], number) : Exit(w[1], w[2]);
+                    : cmd == "hit" ? Hit(w[1], w[2], number) : cmd == "enter" ? Enter(w[1], w[2]) : Exit(w[1], w[2]);
                 if (said == null)
                 {
                     Wait(Settle - EngineHost.FrameTime);
@@ -458,7 +487,8 @@ public static partial class Host
             }
             else
             {
-                said = "unknown command '" + line.Trim() + "' (tap NAME, hold NAME, release NAME, wait SECONDS, hit A B SPEED, exit A B, show)";
+                said = "unknown command '" + line.Trim()
+                    + "' (tap NAME, hold NAME, release NAME, wait SECONDS, hit A B SPEED, enter A B, exit A B, relaunch, show)";
             }
         }
         catch (Exception e)
@@ -470,12 +500,48 @@ public static partial class Host
         {
             sb.AppendLine(said);
         }
+        // What the game logged meanwhile (a store's answer, say), a line repeated in a row printed once.
+        for (int i = logs; i < Logs.Count; i++)
+        {
+            if (i == logs || Logs[i] != Logs[i - 1])
+            {
+                sb.AppendLine("log: " + Logs[i]);
+            }
+        }
+        // What the service stand-ins were sent meanwhile.
+        foreach (string e in FB.LoggedEvents.Skip(events))
+        {
+            sb.AppendLine("analytics: " + e);
+        }
+        if (AdsStandIn.InterstitialsShown > ads)
+        {
+            sb.AppendLine("interstitial shown");
+        }
+        if (Board() != board)
+        {
+            scores = boards = 0;
+        }
+        if (Board()?.ReportedScores.Count > scores)
+        {
+            var sent = Board().ReportedScores.Skip(scores).Where(r => r.score != 0).Select(r => r.board + " " + r.score);
+            sb.AppendLine("leaderboard: " + (Board().ReportedScores.Count - scores) + " scores reported"
+                + (sent.Any() ? ", not zero: " + string.Join(", ", sent) : ""));
+        }
+        if (Board()?.LeaderboardShown > boards)
+        {
+            sb.AppendLine("leaderboard opened");
+        }
         foreach (Exception e in EngineHost.Exceptions.Skip(errors))
         {
             string at = e.StackTrace?.Split('\n')[0].Trim().Split(" in ")[0];
             sb.AppendLine("error: " + e.GetType().Name + ": " + e.Message + (at != null ? " " + at : ""));
         }
         return sb.Append(Show()).ToString();
+    }
+
+    static Local Board()
+    {
+        return Social.Active as Local;
     }
 
     static bool Number(string s, out float value)

@@ -30,6 +30,7 @@ public class BGSelectMapsInfo : MonoBehaviour
         _Ini();
   
         setStateButtons();
+        StartCoroutine(checkFreeTrial());
     }
 
 

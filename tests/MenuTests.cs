@@ -207,6 +207,7 @@ public class MenuTests
     public void MapSelectionListsMapsAndShowsTheTappedOne()
     {
         ToSelectMap(0);
+        AdsStandIn.SetRewardedReady(true);
         UIBtnSelectMap[] tiles = Host.Find("MapList").GetComponentsInChildren<UIBtnSelectMap>();
         Assert.Equal(new[] { 0, 1, 2 }, tiles.Select(t => t.MapInfo.ID));
         Assert.Equal(new[] { "1", "2", "3" }, tiles.Select(t => t.UINumberName.text));
