@@ -128,11 +128,7 @@ public class GameManager : PersistentSingleton<GameManager>
         {
             storage.BestGold = stats.totalMoneyEarnfinal;
         }
-        storage.setAirTimeReach(stats.airTime);
-        storage.setHeightreach(stats.maxHeight);
-        storage.setDistanceReach(stats.maxDistance);
-        storage.setFracturesReach(stats.fracturesCount);
-        CheckAchievements();
+        CheckAchievements(stats);
         gui.ShowRaceStats(stats);
         SetPanel(gui.Btnx2GoldInRaceFinish, stats.totalMoneyEarnfinal > 0);
         if (SinglentonMonoBehaviour<LogicManager>.instance.isFreeTrial)
@@ -142,29 +138,39 @@ public class GameManager : PersistentSingleton<GameManager>
     }
 
     /// <summary>
-    /// An achievement is finished once every reach target it sets (above 0) is met by the records.
+    /// Each achievement keeps the record of its mission through its reach setter (StorageLocal keeps
+    /// the best), and is finished once that record meets its target.
     /// </summary>
-    void CheckAchievements()
+    void CheckAchievements(RaceStats stats)
     {
         foreach (AchievementScriptObjectable achi in SinglentonMonoBehaviour<LoadFromResources>.instance.GetAllAchievement())
         {
-            if (achi.IsEndMission)
+            float record = 0f;
+            float target = 0f;
+            switch (achi._TypeMission)
             {
-                continue;
+                case TypeMission.AirTime:
+                    achi._AirTimeReach.CurentAirtime = stats.airTime;
+                    record = achi._AirTimeReach.CurentAirtime;
+                    target = achi._AirTimeReach.MaxAirTimeReach;
+                    break;
+                case TypeMission.Height:
+                    achi._HeightReach.CurentHeightReach = stats.maxHeight;
+                    record = achi._HeightReach.CurentHeightReach;
+                    target = achi._HeightReach.MaxHeightReach;
+                    break;
+                case TypeMission.Distance:
+                    achi._DistanceReach.CurrentDistanceReach = stats.maxDistance;
+                    record = achi._DistanceReach.CurrentDistanceReach;
+                    target = achi._DistanceReach.MaxDistance;
+                    break;
+                case TypeMission.Fractures:
+                    achi._FraceturesReach.CurrentFracturesReach = stats.fracturesCount;
+                    record = achi._FraceturesReach.CurrentFracturesReach;
+                    target = achi._FraceturesReach.MaxFractures;
+                    break;
             }
-            float[] targets = { achi._AirTimeReach.MaxAirTimeReach, achi._HeightReach.MaxHeightReach, achi._DistanceReach.MaxDistance, achi._FraceturesReach.MaxFractures };
-            float[] records = { achi._AirTimeReach.CurentAirtime, achi._HeightReach.CurentHeightReach, achi._DistanceReach.CurrentDistanceReach, achi._FraceturesReach.CurrentFracturesReach };
-            bool hasTarget = false;
-            bool reached = true;
-            for (int i = 0; i < targets.Length; i++)
-            {
-                if (targets[i] > 0)
-                {
-                    hasTarget = true;
-                    reached &= records[i] >= targets[i];
-                }
-            }
-            if (hasTarget && reached)
+            if (!achi.IsEndMission && record >= target)
             {
                 achi.IsEndMission = true;
                 this.PostEvent(EventID.OnActiveEffectAchievement);
@@ -286,7 +292,7 @@ public class GameManager : PersistentSingleton<GameManager>
 
     public void CheckHaveSpecialSkill()
     {
-        bool hasSkill = _CarCtrl != null && _CarCtrl.MyCarInfo.isHaveSpecialSkill && !isOutCar && !isEndGame;
+        bool hasSkill = _CarCtrl != null && _CarCtrl.MyCarInfo.isHaveSpecialSkill;
         SetSpecialSkill(hasSkill);
         if (hasSkill)
         {
@@ -307,7 +313,7 @@ public class GameManager : PersistentSingleton<GameManager>
     /// </summary>
     public void BottomPopup(bool v)
     {
-        SetPanel(GUIManager.Instance.botomButton, v && !isOutCar);
+        SetPanel(GUIManager.Instance.botomButton, v);
         SetPanel(GUIManager.Instance.OptionSlash, v);
         if (v && SinglentonMonoBehaviour<LogicManager>.instance.isFreeTrial)
         {
@@ -322,7 +328,7 @@ public class GameManager : PersistentSingleton<GameManager>
 
     public void _OnlyBottom(bool v)
     {
-        SetPanel(GUIManager.Instance.botomButton, v && !isOutCar);
+        SetPanel(GUIManager.Instance.botomButton, v);
     }
 
     public void SetActiveShopPn(bool v)

@@ -9,6 +9,7 @@ public class RaceStatsManager : MonoBehaviour
     public RaceStats currentRaceStats = new RaceStats();
 
     private bool isRacing;
+    private bool hasStarted;
     private Vector3 startPosition;
 
     void Awake()
@@ -24,10 +25,16 @@ public class RaceStatsManager : MonoBehaviour
             startPosition = player.transform.position;
         }
         isRacing = true;
+        hasStarted = true;
     }
 
     void Update()
     {
+        // The special skill can start the run before the gas does (UIBtnSpecialSkill sets gameplay).
+        if (!hasStarted && PersistentSingleton<GameManager>.Instance.gameState == GameState.gameplay)
+        {
+            StartRace();
+        }
         GameObject player = PersistentSingleton<GameManager>.Instance.Player;
         if (!isRacing || player == null)
         {

@@ -67,7 +67,12 @@ public class MenuTests
         // The template skin is a paid one: white parts (the free skin the driver starts in is black).
         Assert.All(parts, r => Assert.Equal(Color.white, r.color));
         Assert.Equal("1,234", Text("TxtGold"));
-        Assert.Equal(StorageLocal.instance._sound ? 1f : 0f, SoundManager.GetVolume());
+
+        // The stored sound setting is applied when the menu comes up.
+        StorageLocal.instance._sound = false;
+        SceneManager.LoadScene("MainGamePlay");
+        Host.Wait(1f);
+        Assert.Equal(0f, SoundManager.GetVolume());
         Assert.Empty(EngineHost.Exceptions);
     }
 

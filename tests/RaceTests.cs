@@ -167,6 +167,9 @@ public class RaceTests
         Assert.Equal(Economy.IntToCurrencyString(gold), Text("TxtGoldEarned"));
         Assert.Equal(gold, StorageLocal.instance.BestGold);
         Assert.True(Shown("BtnX2Gold") && !Shown("CountdownPn"));
+        Assert.Equal(RaceStatsManager.instance.currentRaceStats.maxDistance, StorageLocal.instance.getDistanceReach());
+        Assert.True(LoadFromResources.instance.GetAllAchievement().Single(a => a._TypeMission == TypeMission.AirTime).IsEndMission);
+        Assert.True(Shown("CupAchievement"));
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -185,6 +188,10 @@ public class RaceTests
         Assert.Equal(1500f, GM.Car.GetComponent<WheelJointCarMovement>().getAccelerationRate());
         Assert.True(Car.isGasing && GM.isRunGame);
         Assert.Equal(5000f / 100f * 150f + 5000f, Player.GetComponent<PlayerController>().getRateJump());
+        // The nitro starts the run, and with it the race statistics.
+        Player.transform.position += Vector3.right * 10f;
+        Host.Wait(0.1f);
+        Assert.True(RaceStatsManager.instance.currentRaceStats.maxDistance >= 10f);
         Host.Wait(0.5f);
         Assert.False(Shown("SpecialSkillPn"));
         Assert.Empty(EngineHost.Exceptions);
