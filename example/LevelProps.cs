@@ -30,7 +30,7 @@ public static partial class Host
         Body(arrow);
         Add<BoxCollider2D>(arrow);
         Add<SpriteRenderer>(arrow);
-        Add<SpriteRenderer>(Go("Tip", arrow, false));
+        Go("Tip", arrow, false);
         Add<rotateArrow>(arrow, "_LayerColl", walls, "_LayerObject", (LayerMask)(1 << ObjectLayer | 1 << GuardLayer), "_layerpeople", people);
         Add<DisableOntime>(Fx(Go("Drops", Pooled("bongbongwater")), false));
 

@@ -29,7 +29,6 @@ public static partial class Host
         PlayerPrefabMotor = Stickman("StickmanMotor", true);
         arrowPrefab = Prefab("Arrow");
         GameObject pivot = Go("Pivot", arrowPrefab), tip = Go("Tip", pivot);
-        Add<SpriteRenderer>(pivot);
         tip.transform.localPosition = new Vector3(3f, 0f, 0f);
         Add<ArrowAutoRotate>(arrowPrefab, "Arr", pivot, "Target", tip);
         GameObject shell = Prefab("fireBallBase");
@@ -56,7 +55,6 @@ public static partial class Host
         GameObject[] wheels = { Go("WheelBack", car), Go("WheelFront", car) };
         foreach (GameObject wheel in wheels)
         {
-            Add<CircleCollider2D>(wheel);
             car.AddComponent<WheelJoint2D>().connectedBody = Add<Rigidbody2D>(wheel);
         }
         foreach (string tag in new[] { "OUTCAR", "CheckOutCar" })

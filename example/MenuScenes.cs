@@ -82,7 +82,6 @@ public static partial class Host
     {
         GameObject canvas = Go("Canvas");
         Add<UILoading>(canvas);
-        Panel("Loading", canvas);
     }
 
     static void SelectMap()
@@ -96,7 +95,6 @@ public static partial class Host
         GameObject buttons = Go("MapButtons", canvas);
         Button trial = Btn("BtnFreeTrial", buttons), unlock = Btn("BtnUnlock", buttons), play = Btn("BtnPlay", buttons);
         Add<btnFreeTrial>(trial.gameObject, "MyButton", trial);
-        Add<UIBtnFreeTrial>(trial.gameObject);
         Add<btnUnlockMap>(unlock.gameObject, "MyButton", unlock);
         MapsInfoScriptObjectAble first = All<MapsInfoScriptObjectAble>("Maps").OrderBy(m => m.ID).FirstOrDefault();
         Add<UIBtnMapPlay>(play.gameObject, "MyButton", play, "MapInfo", first);
@@ -227,7 +225,6 @@ public static partial class Host
     static GameObject PackItem(bool sale)
     {
         GameObject p = Prefab(sale ? "BtnSalePack" : "BtnPack");
-        Add<Image>(p);
         object[] fields = { "MyButton", Add<Button>(p), "BGGold", Img("PackBG", p), "ImgGold", Img("PackCoin", p),
             "txtNamePack", Txt("TxtPackName", p), "txtPrice", Txt("TxtPackPrice", p), "txtGold", Txt("TxtPackGold", p),
             "txtSkin", Txt("TxtPackSkin", p), "txtVehicle", Txt("TxtPackVehicle", p), "ImgVideo", Mark(Img("Video", p)),

@@ -1,7 +1,8 @@
 // Stands in for the rewarded-video and interstitial ad network: by default no rewarded video is ready and none
 // completes; interstitials are only counted.
 // Stand-in-only API: static void SetRewardedReady(bool ready) (ready: each rewarded video shown completes; not ready
-// again after each engine reset). The other members are the API the game's AdsManager calls.
+// again after each engine reset); static int InterstitialsShown { get; } (interstitials shown since the last engine
+// reset). The other members are the API the game's AdsManager calls.
 using System;
 using UnityEngine;
 

@@ -1,6 +1,6 @@
 // Stands in for the Google Play Games plugin (GooglePlayGames): PlayGamesPlatform.Activate() makes it the
 // Social.Active platform; it is the local social stand-in (UnityEngine.SocialPlatforms.Local: sign-in succeeds,
-// scores kept in memory) and keeps the popup gravity. Stand-in-only API: Gravity GravityForPopups { get; }.
+// scores kept in memory); SetGravityForPopups does nothing.
 using GooglePlayGames.BasicApi;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -23,8 +23,6 @@ namespace GooglePlayGames
     {
         private static PlayGamesPlatform instance;
 
-        public Gravity GravityForPopups { get; private set; } = Gravity.TOP;
-
         static PlayGamesPlatform()
         {
             EngineHost.Resetting += () => instance = null;
@@ -39,7 +37,6 @@ namespace GooglePlayGames
 
         public void SetGravityForPopups(Gravity gravity)
         {
-            GravityForPopups = gravity;
         }
     }
 }

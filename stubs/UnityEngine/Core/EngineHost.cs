@@ -1,4 +1,5 @@
-// Stand-in for the Unity player loop, and for UnityEngine.Time, Input (+ KeyCode), Screen, Application and Debug.
+// Stand-in for the Unity player loop, and for UnityEngine.Time, Input (+ KeyCode; no key is ever held, axes are 0),
+// Screen, Application (OpenURL and Quit do nothing) and Debug.
 // Stand-in API (host only), static class UnityEngine.EngineHost:
 //   void Reset(); event Action Resetting; Action<string> SceneBuilder; void SetScenes(params string[] names);
 //   void LoadScene(string name) (loads a scene at once, as the player does at start);
@@ -6,9 +7,8 @@
 //   float FrameTime; void Step(); void StepSeconds(float seconds);
 //   void Collide(GameObject a, GameObject b, float relativeSpeed); void CollideStay(same);
 //   void TriggerEnter(GameObject a, GameObject trigger); void TriggerStay(same); void TriggerExit(same);
-//   void SetKey(KeyCode key, bool down); void SetAxis(string axisName, float value); void SetMouseButton(int, bool);
 //   Action<string> LogHandler (Debug output; none by default); List<Exception> Exceptions (thrown by scripts,
-//   reported and swallowed as Unity does); bool QuitRequested; string OpenedUrl.
+//   reported and swallowed as Unity does).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,8 +44,6 @@ namespace UnityEngine
         public static Action<string> LogHandler;
         public static float FrameTime = 1f / 60f;
         public static readonly List<Exception> Exceptions = new List<Exception>();
-        public static bool QuitRequested { get; internal set; }
-        public static string OpenedUrl { get; internal set; }
 
         public static void Reset()
         {
@@ -70,13 +68,10 @@ namespace UnityEngine
             SceneManagement.SceneManager.Clear();
             Time.Clear();
             PlayerPrefs.DeleteAll();
-            Input.Clear();
             Random.InitState(0);
             SceneBuilder = null;
             FrameTime = 1f / 60f;
             Exceptions.Clear();
-            QuitRequested = false;
-            OpenedUrl = null;
             Resetting?.Invoke();
         }
 
@@ -100,21 +95,6 @@ namespace UnityEngine
         public static void RegisterResource(string path, Object asset)
         {
             Resources.s_Registered.Add(new KeyValuePair<string, Object>(path, asset));
-        }
-
-        public static void SetKey(KeyCode key, bool down)
-        {
-            Input.Set(key, down);
-        }
-
-        public static void SetMouseButton(int button, bool down)
-        {
-            Input.Set(KeyCode.Mouse0 + button, down);
-        }
-
-        public static void SetAxis(string axisName, float value)
-        {
-            Input.s_Axes[axisName] = value;
         }
 
         public static void StepSeconds(float seconds)
@@ -574,50 +554,16 @@ namespace UnityEngine
     {
         Escape = 27,
         Space = 32,
-        Mouse0 = 323,
         Mouse1 = 324
     }
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
-        static readonly Dictionary<KeyCode, int> s_UpFrame = new Dictionary<KeyCode, int>();
-        internal static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
+        public static float GetAxis(string axisName) => 0f;
 
-        public static float GetAxis(string axisName)
-        {
-            return s_Axes.TryGetValue(axisName, out float v) ? v : 0f;
-        }
+        public static bool GetKey(KeyCode key) => false;
 
-        public static bool GetKey(KeyCode key)
-        {
-            return s_Held.Contains(key);
-        }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return s_UpFrame.TryGetValue(key, out int f) && f == Time.frameCount;
-        }
-
-        // A release shows through GetKeyUp during the next frame stepped.
-        internal static void Set(KeyCode key, bool down)
-        {
-            if (down)
-            {
-                s_Held.Add(key);
-            }
-            else if (s_Held.Remove(key))
-            {
-                s_UpFrame[key] = Time.frameCount + 1;
-            }
-        }
-
-        internal static void Clear()
-        {
-            s_Held.Clear();
-            s_UpFrame.Clear();
-            s_Axes.Clear();
-        }
+        public static bool GetKeyUp(KeyCode key) => false;
     }
 
     public sealed class Screen
@@ -636,23 +582,10 @@ namespace UnityEngine
 
         public static void OpenURL(string url)
         {
-            EngineHost.OpenedUrl = url;
         }
 
         public static void Quit()
         {
-            if (EngineHost.QuitRequested)
-            {
-                return;
-            }
-            EngineHost.QuitRequested = true;
-            foreach (MonoBehaviour mb in EngineHost.s_Behaviours.ToArray())
-            {
-                if (mb.m_Awoken && !mb.m_Destroyed)
-                {
-                    EngineHost.Send(mb, "OnApplicationQuit", null);
-                }
-            }
         }
     }
 

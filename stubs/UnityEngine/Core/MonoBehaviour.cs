@@ -99,10 +99,16 @@ namespace UnityEngine
             EngineHost.s_Invokes.Add(new EngineHost.Invocation { target = this, method = methodName, due = Time.s_Time + time });
         }
 
+        // As Unity: a rate of 0 or less is a one-shot Invoke; a rate in (0, 1e-5] is refused with an error.
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
+            if (repeatRate > 0f && repeatRate <= 1e-5f)
+            {
+                Debug.LogError("Invoke repeat rate has to be larger than 0.00001F");
+                return;
+            }
             EngineHost.s_Invokes.Add(new EngineHost.Invocation { target = this, method = methodName, due = Time.s_Time + time,
-                rate = Math.Max(repeatRate, 1e-5f) });
+                rate = Math.Max(repeatRate, 0f) });
         }
 
         public void CancelInvoke()

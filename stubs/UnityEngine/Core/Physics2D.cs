@@ -225,7 +225,6 @@ namespace UnityEngine
         {
             m_Other = other;
             collider = other.GetComponent<Collider2D>();
-            otherCollider = self.GetComponent<Collider2D>();
             rigidbody = collider != null ? collider.attachedRigidbody : other.GetComponentInParent<Rigidbody2D>();
             Vector2 sp = self.transform.position, op = other.transform.position;
             Vector2 n = (sp - op).normalized;
@@ -238,7 +237,6 @@ namespace UnityEngine
         }
 
         public Collider2D collider { get; }
-        public Collider2D otherCollider { get; }
         public Rigidbody2D rigidbody { get; }
         public Vector2 relativeVelocity { get; }
         public ContactPoint2D[] contacts { get; }

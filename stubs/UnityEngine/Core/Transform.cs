@@ -36,26 +36,34 @@ namespace UnityEngine
             set { m_LocalScale = value; }
         }
 
+        // Approximate world scale (component-wise product, as Unity's lossyScale); only SetParent uses it.
         internal Vector3 lossyScale => m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
 
         public Vector3 position
         {
-            get
+            get { return m_Parent == null ? m_LocalPosition : m_Parent.LocalToWorld(m_LocalPosition); }
+            set { m_LocalPosition = m_Parent == null ? value : m_Parent.WorldToLocal(value); }
+        }
+
+        // World point of a point p in this transform's local space, composed level by level up to the root.
+        Vector3 LocalToWorld(Vector3 p)
+        {
+            for (Transform t = this; t != null; t = t.m_Parent)
             {
-                return m_Parent == null ? m_LocalPosition
-                    : m_Parent.rotation * Vector3.Scale(m_Parent.lossyScale, m_LocalPosition) + m_Parent.position;
+                p = t.m_LocalPosition + t.m_LocalRotation * Vector3.Scale(t.m_LocalScale, p);
             }
-            set
+            return p;
+        }
+
+        // The inverse: undo each level from the root down (subtract position, inverse rotation, divide by scale).
+        Vector3 WorldToLocal(Vector3 p)
+        {
+            if (m_Parent != null)
             {
-                if (m_Parent == null)
-                {
-                    m_LocalPosition = value;
-                    return;
-                }
-                Vector3 s = m_Parent.lossyScale;
-                Vector3 p = Quaternion.Inverse(m_Parent.rotation) * (value - m_Parent.position);
-                m_LocalPosition = new Vector3(Div(p.x, s.x), Div(p.y, s.y), Div(p.z, s.z));
+                p = m_Parent.WorldToLocal(p);
             }
+            p = Quaternion.Inverse(m_LocalRotation) * (p - m_LocalPosition);
+            return new Vector3(Div(p.x, m_LocalScale.x), Div(p.y, m_LocalScale.y), Div(p.z, m_LocalScale.z));
         }
 
         static float Div(float a, float b)

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.AudioClip and AudioSource: state only, nothing is heard. A played clip counts as playing for
-// its length (unscaled time, divided by pitch) unless it loops. Stand-in API: AudioSource.lastOneShot (the last
-// clip given to PlayOneShot).
+// its length (unscaled time, divided by pitch) unless it loops; PlayOneShot does nothing.
 using System;
 
 namespace UnityEngine
@@ -24,7 +23,6 @@ namespace UnityEngine
     public sealed class AudioSource : Behaviour
     {
         AudioClip m_Clip;
-        AudioClip m_LastOneShot;
         bool m_Loop;
         bool m_Mute;
         float m_Pitch = 1f;
@@ -37,8 +35,6 @@ namespace UnityEngine
             get { return m_Clip; }
             set { m_Clip = value; }
         }
-
-        public AudioClip lastOneShot => m_LastOneShot;
 
         public bool loop
         {
@@ -84,7 +80,6 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip clip)
         {
-            m_LastOneShot = clip;
         }
 
         public void Stop()

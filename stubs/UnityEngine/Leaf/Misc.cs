@@ -25,8 +25,6 @@ namespace UnityEngine
             s_Names[layer] = string.IsNullOrEmpty(layerName) ? null : layerName;
         }
 
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : "";
-
         public static int NameToLayer(string layerName) => layerName == null ? -1 : System.Array.IndexOf(s_Names, layerName);
 
         public static int GetMask(params string[] layerNames)

@@ -99,10 +99,6 @@ namespace UnityEngine
 
         public bool isPlaying => m_Started && !m_Stopped && !m_Paused && (m_Loop || time < m_Duration);
 
-        public bool isPaused => m_Started && m_Paused;
-
-        public int particleCount => m_Particles.Length;
-
         void OnEnable()
         {
             if (m_PlayOnAwake)

@@ -1,8 +1,7 @@
 // Stand-in for UnityEngine.Renderer, SpriteRenderer, MeshRenderer, Material, Sprite, Font, TextMesh, Camera,
 // CanvasRenderer, GUI, GUIStyle and GUIStyleState: state only, nothing is drawn. Camera.main is the first enabled
 // Camera on an active object tagged "MainCamera". Stand-in API: public constructors of Material and Sprite;
-// GUI.drawnLabels / GUI.drawnFrame (the texts GUI.Label drew in the last frame that drew any, and that frame's
-// Time.frameCount).
+// GUI.drawnLabels (the texts GUI.Label drew in the last frame that drew any).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -204,23 +203,23 @@ namespace UnityEngine
     public class GUI
     {
         public static readonly List<string> drawnLabels = new List<string>();
-        public static int drawnFrame = -1;
+        static int s_DrawnFrame = -1;
 
         static GUI()
         {
             EngineHost.Resetting += () =>
             {
                 drawnLabels.Clear();
-                drawnFrame = -1;
+                s_DrawnFrame = -1;
             };
         }
 
         public static void Label(Rect position, string text, GUIStyle style)
         {
-            if (drawnFrame != Time.frameCount)
+            if (s_DrawnFrame != Time.frameCount)
             {
                 drawnLabels.Clear();
-                drawnFrame = Time.frameCount;
+                s_DrawnFrame = Time.frameCount;
             }
             drawnLabels.Add(text);
         }

@@ -11,11 +11,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         [SerializeField] protected List<UnityAction> m_Calls = new List<UnityAction>();
-
-        public void RemoveAllListeners()
-        {
-            m_Calls.Clear();
-        }
     }
 
     [Serializable]
