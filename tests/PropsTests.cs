@@ -163,7 +163,20 @@ public class PropsTests
         EngineHost.TriggerEnter(Limb("LowerLegL"), Go("Jaws"));
         Assert.False(shark.getCanFinding());
         Assert.False(Limb("LowerLegL").GetComponent<HingeJoint2D>().enabled);
+        Assert.Equal(2, ((System.Collections.ICollection)Field(Go("Sharks").GetComponent<SharkController>(), "Sharks")).Count);
 
+        GameObject shell = SimplePool.Instance.GetObjectForType("fireBallBase", true);
+        EngineHost.Collide(shell, Go("CastleWall"), 20);
+        Assert.False(shell.activeSelf);
+        Assert.Equal(new Vector3(2, 2, 1), Active("CFX4 Explosion SoftEdge Air").Single().transform.localScale);
+
+        LevelManager.Instance.SetUpCars(LoadFromResources.instance.GetCarsByName("Car3_Motorbike"));
+        EngineHost.Step();
+        CrazyMotor crazy = GameManager.Instance.Car.GetComponent<CrazyMotor>();
+        EngineHost.TriggerEnter(crazy.gameObject, Go("TriggerCrazy"));
+        crazy.transform.rotation = Quaternion.Euler(0, 0, 90);
+        EngineHost.Step();
+        Assert.True(crazy.isChanged && crazy.FronWheel.gravityScale == 100);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -192,11 +205,15 @@ public class PropsTests
         EngineHost.Collide(Limb("Head"), Go("Spikes"), 1);
         Assert.Single(Active("Blood"));
 
+        Go("Barrier").GetComponent<Barrier>().SetPhysic(true);
         Host.Wait(2.5f);
+        Assert.True(Go("Barrier").transform.position.y < 0);
         GameObject barrier = Go("BarrierBlack");
         Assert.True(barrier.GetComponent<BarrierBlack>().isUp);
         EngineHost.Collide(Limb("Body"), barrier, 4);
         Assert.True(Limb("Body").GetComponent<Rigidbody2D>().velocity == Vector2.zero);
+        EngineHost.Step();
+        Assert.True(Limb("Body").GetComponent<Rigidbody2D>().velocity.x < -1);
 
         GameObject tnt = Go("TNT");
         EngineHost.Collide(Limb("Head"), tnt, 0.1f);
@@ -278,6 +295,10 @@ public class PropsTests
         fx.PlayMusic();
         Assert.Same(music, fx.musicPlayer);
         Assert.True(music.audioSource.isPlaying && music.audioSource.loop);
+        SoundPlayerInstance stray = Object.Instantiate(fx.soundInstnacePrefab);
+        stray.Push();
+        EngineHost.Step();
+        Assert.True(stray == null);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -299,6 +320,8 @@ public class PropsTests
     public void SlowMotionEasesInHoldsAndEasesOut()
     {
         Level("LV1");
+        ParticleSystem ringFire = Go("RingFire").GetComponent<ParticleSystem>();
+        Assert.True(ringFire.isPlaying);
         SlowmotionManager slow = SlowmotionManager.instance;
         slow.CreateSlowmotion(new SlowmotionManager.SlowmotionParams(0.25f, 0.5f, 1f, 0.5f));
         slow.CreateSlowmotion(new SlowmotionManager.SlowmotionParams(0.5f, 0f, 9f, 0f));
@@ -309,6 +332,7 @@ public class PropsTests
         Assert.Equal(SlowmotionManager.SlowmotionState.duration, slow.state);
         Assert.Equal(0.25f, Time.timeScale);
         Assert.Equal(0.005f, Time.fixedDeltaTime, 4);
+        Assert.False(ringFire.isPlaying); // stepped by hand in real time (Simulate) below half speed
         Host.Wait(1.6f);
         Assert.Equal(SlowmotionManager.SlowmotionState.none, slow.state);
         Assert.Equal(1f, Time.timeScale);
@@ -373,6 +397,15 @@ public class PropsTests
         var p = new ParticleSystem.Particle[1];
         sparkles.GetParticles(p);
         Assert.True(p[0].position.x > 100);
+        foreach ((string name, float dx) in new[] { ("GoalDust", -1f), ("TargetSparks", 1f), ("Swirl", 1f) })
+        {
+            ParticleSystem ps = Go(name).GetComponent<ParticleSystem>();
+            ps.SetParticles(new[] { new ParticleSystem.Particle { position = new Vector3(100, 14, 0) },
+                new ParticleSystem.Particle { position = new Vector3(140, 20, 0) } }, 2);
+            EngineHost.Step();
+            ps.GetParticles(p);
+            Assert.True((p[0].position.x - 100) * dx > 0, name);
+        }
 
         EngineHost.Collide(Limb("Head"), Go("Ring"), 3);
         GameObject fire = Object.FindObjectOfType<Follow>().gameObject;
