@@ -1,3 +1,4 @@
+using static OnScreen;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -14,21 +15,6 @@ public class MenuTests
         Host.Wait(1f);
     }
 
-    static void Tap(string name)
-    {
-        Assert.Null(Host.Tap(name));
-        Host.Wait(0.5f);
-    }
-
-    static bool On(string name)
-    {
-        return Host.Find(name) != null;
-    }
-
-    static string Text(string name)
-    {
-        return Host.Find<Text>(name).text;
-    }
 
     static int Bar(string name)
     {

@@ -1,3 +1,4 @@
+using static OnScreen;
 using System;
 using System.Linq;
 using Facebook.Unity;
@@ -15,15 +16,6 @@ public class ServicesTests
 {
     static int Gold => Economy.instance.money;
 
-    static void Tap(string name)
-    {
-        Assert.Null(Host.Tap(name));
-        Host.Wait(0.5f);
-    }
-
-    static bool On(string name) => Host.Find(name) != null;
-
-    static string Text(string name) => Host.Find<Text>(name).text;
 
     static void ToSelectMap()
     {
