@@ -55,10 +55,14 @@ public class AdsManager : PersistentSingleton<AdsManager>
     }
 
     /// <summary>
-    /// Skipped once while TimeControlAds.BlockedByFull is set.
+    /// Never shown once ads are removed; skipped once while TimeControlAds.BlockedByFull is set.
     /// </summary>
     public void ShowIntertitial()
     {
+        if (StorageLocal.instance.GetRemoveAds())
+        {
+            return;
+        }
         if (TimeControlAds.instance.BlockedByFull)
         {
             TimeControlAds.instance.BlockedByFull = false;

@@ -33,12 +33,11 @@ public class ScoreManager : MonoBehaviour
         return score + " ";
     }
     /// <summary>
-    /// This sums "_ScoreLV0" up to the number of scenes loaded right now, not the number of levels.
     /// Those keys also differ from the "_Score" + level keys that the score setter writes.
     /// </summary>
     public int GetScoreAllLevel()
     {
-        int res = SceneManager.sceneCount;
+        int res = SceneManager.sceneCountInBuildSettings;
         int ScoreTotal = 0;
         for (int i = 0; i < res; i++)
         {

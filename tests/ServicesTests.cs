@@ -96,7 +96,7 @@ public class ServicesTests
     }
 
     [Fact]
-    public void AnInterstitialIsSkippedOnceWhileBlockedByFull()
+    public void AnInterstitialIsSkippedOnceWhileBlockedByFullAndNeverOnceAdsAreRemoved()
     {
         Host.Start();
         TimeControlAds.instance.BlockedByFull = true;
@@ -105,6 +105,14 @@ public class ServicesTests
         Assert.False(TimeControlAds.instance.BlockedByFull);
         Tap("BtnBack");
         Host.Wait(1f);
+        ToSelectMap();
+        Assert.Equal(1, AdsStandIn.InterstitialsShown);
+
+        Tap("BtnBack");
+        Host.Wait(1f);
+        UnityPurchasing.SetStorePays(true);
+        Tap("BtnNoAds");
+        Tap("BtnBuyNoAds");
         ToSelectMap();
         Assert.Equal(1, AdsStandIn.InterstitialsShown);
         Assert.Empty(EngineHost.Exceptions);
@@ -229,7 +237,7 @@ public class ServicesTests
         var reported = board.ReportedScores.Skip(19).ToList();
         Assert.Equal(19, reported.Count);
         Assert.Equal(("LEADERBOARD_ID_BEST_GOLD", 1234L), reported[0]);
-        Assert.Equal(("LEADERBOARD_ID_ALL_LEVELS", 5L), reported[1]);
+        Assert.Equal(("LEADERBOARD_ID_ALL_LEVELS", 14L), reported[1]);
         Assert.Equal(("LEADERBOARD_ID_LV2", 9L), reported[4]);
         Assert.Equal(1, board.LeaderboardShown);
         Assert.Empty(EngineHost.Exceptions);

@@ -42,7 +42,7 @@ namespace UnityEngine.SceneManagement
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
-        public static int sceneCount => s_Active.m_Handle == 0 ? 0 : 1;
+        public static int sceneCountInBuildSettings => s_Scenes.Count;
 
         public static Scene GetActiveScene()
         {
