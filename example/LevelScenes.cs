@@ -167,6 +167,7 @@ public static partial class Host
         {
             Add<LevelGoalManager>(goals, "goal", goal);
         }
+        // The floor (its top at y 0), where the car and the driver start standing.
         GameObject ground = Go("Ground");
         ground.layer = GroundLayer;
         Add<BoxCollider2D>(ground);

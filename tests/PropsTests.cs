@@ -130,10 +130,10 @@ public class PropsTests
         Host.Wait(1.2f);
         GameObject[] arrows = Active("Arrow").Where(a => a.GetComponent<rotateArrow>() != null).ToArray();
         Assert.Equal(2, arrows.Length);
-        Assert.NotEqual(Vector2.zero, arrows[0].GetComponent<Rigidbody2D>().velocity);
-        EngineHost.Collide(arrows[0], Go("CastleWall"), 5);
-        EngineHost.Collide(arrows[1], Limb("Body"), 5);
+        // One has come down on the ground and sticks there; the other hits the driver.
         Assert.Equal(RigidbodyType2D.Static, arrows[0].GetComponent<Rigidbody2D>().bodyType);
+        Assert.NotEqual(Vector2.zero, arrows[1].GetComponent<Rigidbody2D>().velocity);
+        EngineHost.Collide(arrows[1], Limb("Body"), 5);
         Assert.Equal(Limb("Body").transform, arrows[1].transform.parent);
         Assert.Single(Active("Blood"));
         Host.Wait(8f);
@@ -207,13 +207,15 @@ public class PropsTests
 
         Go("Barrier").GetComponent<Barrier>().SetPhysic(true);
         Host.Wait(2.5f);
-        Assert.True(Go("Barrier").transform.position.y < 0);
+        Assert.True(Go("Barrier").transform.position.y < 1);
         GameObject barrier = Go("BarrierBlack");
         Assert.True(barrier.GetComponent<BarrierBlack>().isUp);
+        Rigidbody2D driver = GameManager.Instance.Player.GetComponent<Rigidbody2D>();
+        driver.transform.position = barrier.transform.position + new Vector3(-2, 2);
         EngineHost.Collide(Limb("Body"), barrier, 4);
-        Assert.True(Limb("Body").GetComponent<Rigidbody2D>().velocity == Vector2.zero);
+        Assert.True(driver.velocity == Vector2.zero);
         EngineHost.Step();
-        Assert.True(Limb("Body").GetComponent<Rigidbody2D>().velocity.x < -1);
+        Assert.True(driver.velocity.x < -1);
 
         GameObject tnt = Go("TNT");
         EngineHost.Collide(Limb("Head"), tnt, 0.1f);

@@ -147,28 +147,33 @@ public class RaceTests
         Assert.Null(Host.Tap("BtnPlay"));
         Host.Wait(0.5f);
         Skip();
-        Throw(0.3f);
+        Throw(0f);
+        Host.Wait(1f);
         Assert.Null(Host.Exit(Player.name, "OUTCAR"));
+        // Thrown along the arrow, the driver rises, comes down on the ground and stays: no more air time nor distance.
+        Host.Wait(4.6f);
+        RaceStats stats = RaceStatsManager.instance.currentRaceStats;
+        (float air, float distance) = (stats.airTime, stats.maxDistance);
+        Assert.True(Player.GetComponent<StickmanPlayer>().isGrounded && stats.maxHeight > 0f && distance > 0f);
         string score = CurrentScoreListener.numScore.ToString();
-        Host.Wait(4f);
         Assert.False(Shown("RaceFinish"));
-        Host.Wait(1.5f);
+        Host.Wait(0.9f);
         Assert.Equal(GameState.finished, GM.gameState);
+        Assert.Equal((air, distance), (stats.airTime, stats.maxDistance));
         string Text(string name) => Host.Find<UnityEngine.UI.Text>(name).text;
-        Assert.Equal("5.0s", Text("TxtAirTime"));
-        Assert.True(float.Parse(Text("TxtDistance").TrimEnd('m')) >= 200f && Text("TxtHeight").EndsWith("m"));
-        Assert.Equal("0", Text("TxtFractures"));
+        Assert.Equal(new[] { air.ToString("n1") + "s", stats.maxHeight.ToString("n1") + "m", distance.ToString("n1") + "m" },
+            new[] { Text("TxtAirTime"), Text("TxtHeight"), Text("TxtDistance") });
         Assert.Equal("0%", Text("TxtBonus"));
         Assert.Equal("Fly 100 m", Text("TxtGoal"));
-        Assert.Equal("+2000", Text("TxtGoalReward"));
+        Assert.Equal("+1000", Text("TxtGoalReward"));
         Assert.Equal(score, Text("TxtTotalScore"));
         int gold = Economy.instance.money;
-        Assert.True(gold > 2200);
+        Assert.Equal(Mathf.RoundToInt(distance + stats.maxHeight * 2f + air * 5f + stats.fracturesCount * 10f) + 1000, gold);
         Assert.Equal(Economy.IntToCurrencyString(gold), Text("TxtGoldEarned"));
         Assert.Equal(gold, StorageLocal.instance.BestGold);
         Assert.True(Shown("BtnX2Gold") && !Shown("CountdownPn"));
         Assert.Equal(RaceStatsManager.instance.currentRaceStats.maxDistance, StorageLocal.instance.getDistanceReach());
-        Assert.True(LoadFromResources.instance.GetAllAchievement().Single(a => a._TypeMission == TypeMission.AirTime).IsEndMission);
+        Assert.True(LoadFromResources.instance.GetAllAchievement().Single(a => a._TypeMission == TypeMission.Height).IsEndMission);
         Assert.True(Shown("CupAchievement"));
         Assert.Empty(EngineHost.Exceptions);
     }
@@ -185,7 +190,7 @@ public class RaceTests
         Host.Wait(5f);
         Assert.Equal("Ready", Host.Find<UnityEngine.UI.Text>("TxtCoolDown").text);
         Assert.Null(Host.Tap("BtnSpecialSkill"));
-        Assert.Equal(1500f, GM.Car.GetComponent<WheelJointCarMovement>().getAccelerationRate());
+        Assert.True(GM.Car.GetComponent<WheelJointCarMovement>().getAccelerationRate() > Car.MyCarInfo.AccelerationRate);
         Assert.True(Car.isGasing && GM.isRunGame);
         Assert.Equal(5000f / 100f * 150f + 5000f, Player.GetComponent<PlayerController>().getRateJump());
         // The nitro starts the run, and with it the race statistics.

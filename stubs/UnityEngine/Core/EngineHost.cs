@@ -123,11 +123,22 @@ namespace UnityEngine
                 try
                 {
                     Each("FixedUpdate");
-                    foreach (Rigidbody2D rb in s_Bodies.ToArray())
+                    Rigidbody2D[] bodies = s_Bodies.ToArray();
+                    GameObject ground = FindGround();
+                    float top = ground != null ? ground.transform.position.y : float.NegativeInfinity;
+                    bool[] above = Array.ConvertAll(bodies, rb => rb.transform.position.y > top + 1e-3f);
+                    foreach (Rigidbody2D rb in bodies)
                     {
                         if (!rb.m_Destroyed && rb.m_GameObject.activeInHierarchy)
                         {
                             rb.Simulate(fdt);
+                        }
+                    }
+                    for (int i = 0; ground != null && i < bodies.Length; i++)
+                    {
+                        if (!bodies[i].m_Destroyed && bodies[i].m_GameObject.activeInHierarchy)
+                        {
+                            bodies[i].Land(ground, top, above[i]);
                         }
                     }
                 }
@@ -150,6 +161,14 @@ namespace UnityEngine
             Each("LateUpdate");
             Each("OnGUI");
             EndOfFrame();
+        }
+
+        // The floor: the first active object on the Ground layer with a collider; its top is its y.
+        static GameObject FindGround()
+        {
+            int layer = LayerMask.NameToLayer("Ground");
+            return s_GameObjects.Find(g => g.layer == layer && layer >= 0 && !g.m_Destroyed && g.activeInHierarchy &&
+                g.GetComponent<Collider2D>() != null);
         }
 
         static void RunStarts()

@@ -1,7 +1,9 @@
 // Stand-in for Unity's 2D physics bodies and collision data: Rigidbody2D (+ RigidbodyType2D, RigidbodyConstraints2D,
 // ForceMode2D, CollisionDetectionMode2D) integrated each fixed step (gravity -9.81 * gravityScale, forces added
-// since the last step, velocity moves the transform; no collision detection); Collider2D, BoxCollider2D,
-// CircleCollider2D, PolygonCollider2D as data; Collision2D and ContactPoint2D as EngineHost.Collide builds them.
+// since the last step, velocity moves the transform). No collision detection and no joints, but a floor (the level's
+// object on the Ground layer, its top at its y) stops a dynamic body, and a body under another body is one of its
+// parts, carried by it as the joints of a ragdoll or a car hold them. Collider2D, BoxCollider2D, CircleCollider2D,
+// PolygonCollider2D as data; Collision2D and ContactPoint2D as EngineHost.Collide builds them.
 namespace UnityEngine
 {
     public enum RigidbodyType2D
@@ -133,19 +135,34 @@ namespace UnityEngine
             }
         }
 
+        // A body under another body is one of its parts: it does not move on its own, and the forces on it push the
+        // outermost body, which moves with the mass of all its parts.
+        internal bool carried => transform.m_Parent != null && transform.m_Parent.m_GameObject.GetComponentInParent<Rigidbody2D>() != null;
+
         internal void Simulate(float dt)
         {
-            if (m_BodyType == RigidbodyType2D.Static)
+            if (m_BodyType == RigidbodyType2D.Static || carried)
             {
                 return;
             }
+            float mass = 0f, torque = 0f;
+            Vector2 force = Vector2.zero;
+            foreach (Rigidbody2D part in GetComponentsInChildren<Rigidbody2D>())
+            {
+                if (part.m_BodyType == RigidbodyType2D.Dynamic)
+                {
+                    mass += part.m_Mass;
+                    force += part.m_Force;
+                    torque += part.m_Torque;
+                }
+                part.m_Force = Vector2.zero;
+                part.m_Torque = 0f;
+            }
             if (m_BodyType == RigidbodyType2D.Dynamic)
             {
-                m_Velocity += (new Vector2(0f, -9.81f) * gravityScale + m_Force * (1f / m_Mass)) * dt;
-                m_AngularVelocity += m_Torque / m_Mass * Mathf.Rad2Deg * dt;
+                m_Velocity += (new Vector2(0f, -9.81f) * gravityScale + force * (1f / mass)) * dt;
+                m_AngularVelocity += torque / mass * Mathf.Rad2Deg * dt;
             }
-            m_Force = Vector2.zero;
-            m_Torque = 0f;
             RigidbodyConstraints2D c = constraints;
             if ((c & RigidbodyConstraints2D.FreezePositionX) != 0)
             {
@@ -168,6 +185,29 @@ namespace UnityEngine
             if (m_AngularVelocity != 0f)
             {
                 t.rotation = Quaternion.AngleAxis(m_AngularVelocity * dt, Vector3.forward) * t.rotation;
+            }
+        }
+
+        // Below the floor's top a dynamic body is put on it and stops. One that came down from above lands: each of
+        // its colliders at the top is reported as colliding with the Ground at the body's speed.
+        internal void Land(GameObject ground, float top, bool fromAbove)
+        {
+            Transform t = transform;
+            Vector3 p = t.position;
+            if (m_BodyType != RigidbodyType2D.Dynamic || carried || p.y >= top)
+            {
+                return;
+            }
+            float speed = m_Velocity.magnitude;
+            t.position = new Vector3(p.x, top, p.z);
+            m_Velocity = Vector2.zero;
+            m_AngularVelocity = 0f;
+            foreach (Collider2D c in fromAbove ? GetComponentsInChildren<Collider2D>() : new Collider2D[0])
+            {
+                if (c.enabled && !c.isTrigger && c.transform.position.y <= top + 1e-3f)
+                {
+                    EngineHost.Collide(c.m_GameObject, ground, speed);
+                }
             }
         }
     }
