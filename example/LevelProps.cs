@@ -109,7 +109,7 @@ public static partial class Host
         GameObject barrier = Thing("BarrierBlack", gate, 100, -3, 0, Shape<BoxCollider2D>());
         Body(barrier, RigidbodyType2D.Kinematic);
         Add<BarrierBlack>(barrier, "pos1", Thing("BarrierTop", gate, 100, 1).transform, "LayersSpecial", people);
-        Add<Barrier>(Thing("Barrier", null, 120, 1, 0, Shape<BoxCollider2D>()));
+        Add<Barrier>(Thing("Barrier", null, 120, 1, 0, Shape<BoxCollider2D>()), "isPhysic", true);
         GameObject fireRing = Thing("Ring", null, 140, 10, 0, Shape<CircleCollider2D>(true));
         Add<SpriteRenderer>(fireRing);
         Add<ringScript>(fireRing, "StartColor", Color.yellow, "EndColor", Color.red, "isFire", true, "ListTransPrefParticle",

@@ -21,9 +21,11 @@ public static partial class Host
         LayerMask.SetLayerName(GroundLayer, "Ground");
         GameObject smoke = Prefab("Smoke");
         Add<ParticleSystem>(smoke);
+        GameObject sparks = Prefab("Sparks");
+        Add<CFX_AutoDestructShuriken>(Fx(sparks, false));
         foreach (CarsInfoObjectsAble info in All<CarsInfoObjectsAble>("Car/Carinfo"))
         {
-            EngineHost.RegisterResource("Car/CarPrebs/" + info.VType, Car(info, smoke));
+            EngineHost.RegisterResource("Car/CarPrebs/" + info.VType, Car(info, smoke, sparks));
         }
         PlayerPrefab = Stickman("Stickman", false);
         PlayerPrefabMotor = Stickman("StickmanMotor", true);
@@ -38,15 +40,17 @@ public static partial class Host
         Fx(Go("Flame", shell), true);
         GameObject blast = Prefab("CFX4 Explosion SoftEdge Air");
         Add<CFX_AutoDestructShuriken>(Fx(blast, false), "OnlyDeactivate", true);
+        Add<CFX_ShurikenThreadFix>(blast);
         PoolPrefabs.Add(shell);
         PoolPrefabs.Add(blast);
     }
 
     /// <summary>
     /// A car: body with wheels on wheel joints, seat and walls that hold the driver, the driver's and arrow's
-    /// places, the exhaust, the pieces it sheds by damage tier, its OUTCAR trigger and its special skill.
+    /// places, the exhaust, the pieces it sheds by damage tier, the sparks of its first wall hit, its OUTCAR trigger
+    /// and its special skill.
     /// </summary>
-    static GameObject Car(CarsInfoObjectsAble info, GameObject smoke)
+    static GameObject Car(CarsInfoObjectsAble info, GameObject smoke, GameObject sparks)
     {
         GameObject car = Prefab(info.VType.ToString());
         Rigidbody2D body = Add<Rigidbody2D>(car);
@@ -76,6 +80,10 @@ public static partial class Host
             "Chair", new[] { Go("Seat", car) }, "wall", new[] { Go("CarWall", car) }, "PositionArrow", Go("ArrowPlace", car),
             "MyCarInfo", info);
         Add<CarParticleController>(car, "ParticleSmokoEffect", smoke, "TransFormParticle", Go("Exhaust", car));
+        GameObject bonnet = Go("SparksBonnet", car), bumper = Go("SparksBumper", car);
+        bonnet.transform.localPosition = new Vector3(1.5f, 1f, 0f);
+        bumper.transform.localPosition = new Vector3(2f, 0.3f, 0f);
+        Add<StickmanPlayerParticle>(car, "ListTransformEffect", new[] { bonnet.transform, bumper.transform }, "ParticleEffect", sparks);
         if (info.isTank)
         {
             GameObject barrel = Go("Barrel", car), muzzle = Go("Muzzle", barrel);

@@ -23,7 +23,8 @@ public static partial class Host
         Add<GameManager>(root);
         Add<LogicManager>(root);
         Add<Purchaser>(root);
-        Add<SimplePool>(root, "objectPrefabs", PoolPrefabs.ToArray(), "amountToBuffer", new int[0]);
+        Add<SimplePool>(root, "objectPrefabs", PoolPrefabs.ToArray(), "amountToBuffer",
+            PoolPrefabs.Select(p => 20).ToArray());
     }
 
     static void MainGamePlay()

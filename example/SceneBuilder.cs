@@ -559,7 +559,7 @@ public static partial class Host
     }
 
     /// <summary>
-    /// The scene, the gold, the car, and each active panel with its texts, [buttons] and *marks.
+    /// The scene, the gold, the car, the labels OnGUI drew, and each active panel with its texts, [buttons] and *marks.
     /// </summary>
     public static string Show()
     {
@@ -573,6 +573,10 @@ public static partial class Host
             sb.Append(" | car ").Append(car != null && car.MyCarInfo != null ? car.MyCarInfo.name : gm.Car.name);
         }
         sb.AppendLine();
+        if (GUI.drawnLabels.Count > 0)
+        {
+            sb.AppendLine("GUI: " + string.Join(" ", GUI.drawnLabels.Select(Quote)));
+        }
         var counts = new Dictionary<string, int>();
         var seen = new Dictionary<string, int>();
         foreach (GameObject r in roots.Where(r => r != null && r.activeInHierarchy))

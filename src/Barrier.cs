@@ -10,7 +10,7 @@ public class Barrier : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        SetPhysic(isPhysic);
     }
 
     // Update is called once per frame

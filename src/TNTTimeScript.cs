@@ -34,10 +34,9 @@ public class TNTTimeScript : MonoBehaviour
 
     // Update is called once per frame
     void Update()
-    {   if(isTime)
+    {   if(isTime || isActive)
         {
-            // Everything in this block runs only while isTime is set. The fuse counts up to
-            // TimePower seconds, which is 3 by default.
+            // The fuse counts up to TimePower seconds, which is 3 by default.
             if(CountimePower < TimePower)
             {
                 CountimePower += Time.deltaTime;
@@ -54,8 +53,7 @@ public class TNTTimeScript : MonoBehaviour
             }
             if (isActive)
             {
-                // isActive can also be ticked in the Inspector, but this check is reached only
-                // while isTime is set.
+                // isActive can also be ticked in the Inspector.
                 if (counttime > maxExplo)
                 {
                     Destroy(gameObject);

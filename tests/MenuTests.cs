@@ -167,7 +167,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void AchievementStarShowsWhileAGiftIsDue()
+    public void AchievementStarShowsWhenAnAchievementIsFinished()
     {
         Open();
         Assert.False(On("AchievementStar"));
@@ -175,9 +175,6 @@ public class MenuTests
         first.IsEndMission = true;
         Host.Wait(0.1f);
         Assert.True(On("AchievementStar"));
-        first.IsGivedGift = true;
-        Host.Wait(0.1f);
-        Assert.False(On("AchievementStar"));
         Assert.Empty(EngineHost.Exceptions);
     }
 

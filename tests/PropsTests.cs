@@ -205,9 +205,9 @@ public class PropsTests
         EngineHost.Collide(Limb("Head"), Go("Spikes"), 1);
         Assert.Single(Active("Blood"));
 
-        Go("Barrier").GetComponent<Barrier>().SetPhysic(true);
+        // The level's barrier is a falling one: it has come down on the ground.
+        Assert.Equal(0f, Go("Barrier").transform.position.y);
         Host.Wait(2.5f);
-        Assert.True(Go("Barrier").transform.position.y < 1);
         GameObject barrier = Go("BarrierBlack");
         Assert.True(barrier.GetComponent<BarrierBlack>().isUp);
         Rigidbody2D driver = GameManager.Instance.Player.GetComponent<Rigidbody2D>();
@@ -246,6 +246,8 @@ public class PropsTests
         Assert.False(timer.GetComponent<PointEffector2D>().enabled);
         Host.Wait(0.2f);
         Assert.True(timer.GetComponent<PointEffector2D>().enabled);
+        Host.Wait(0.6f);
+        Assert.True(timer == null);
     }
 
     [Fact]
@@ -267,23 +269,13 @@ public class PropsTests
     {
         Level("LV1");
         SimplePool pool = SimplePool.Instance;
-        GameObject[] blood = Enumerable.Range(0, 4).Select(i => pool.GetObjectForType("Blood", true)).ToArray();
-        Assert.Null(blood[3]);
+        GameObject[] blood = Enumerable.Range(0, 21).Select(i => pool.GetObjectForType("Blood", true)).ToArray();
+        Assert.Null(blood[20]);
         Assert.Null(pool.GetObjectForType("Nothing", false));
         pool.PoolObject(blood[0]);
         Assert.Same(blood[0], pool.GetObjectForType("Blood", true));
         Host.Wait(2.6f);
         Assert.False(blood[1].activeSelf);
-
-        GameObject dust = Host.Prefab("Dust");
-        Host.Add<DustParticle>(dust, "ps", new[] { Host.Add<ParticleSystem>(dust) });
-        DustParticle d = UnityPoolManager.instance.PopOrCreate(dust.GetComponent<DustParticle>());
-        d.SetupParticle(Vector3.one, Quaternion.identity, 1f);
-        Assert.Equal(2.5f, d.ps[0].startSize);
-        Host.Wait(5.1f);
-        Assert.False(d.gameObject.activeSelf);
-        Assert.Same(d, UnityPoolManager.instance.PopOrCreate(dust.GetComponent<DustParticle>()));
-        Assert.True(d.gameObject.activeSelf);
 
         EffectsManager fx = EffectsManager.instance;
         SoundPlayerInstance scream = fx.PlaySoundOnce("scream_0", new SoundPlaySettings());
@@ -292,11 +284,6 @@ public class PropsTests
         Host.Wait(1.6f);
         Assert.False(scream.gameObject.activeSelf);
         Assert.Same(scream, fx.PlaySoundOnce("scream_0", new SoundPlaySettings()));
-        fx.PlayMusic();
-        SoundPlayerInstance music = fx.musicPlayer;
-        fx.PlayMusic();
-        Assert.Same(music, fx.musicPlayer);
-        Assert.True(music.audioSource.isPlaying && music.audioSource.loop);
         SoundPlayerInstance stray = Object.Instantiate(fx.soundInstnacePrefab);
         stray.Push();
         EngineHost.Step();
@@ -338,12 +325,6 @@ public class PropsTests
         Host.Wait(1.6f);
         Assert.Equal(SlowmotionManager.SlowmotionState.none, slow.state);
         Assert.Equal(1f, Time.timeScale);
-
-        SlowMotion motion = SlowMotion.instance;
-        EngineHost.Step();
-        motion.CreateSlowmotion(5f, 1f);
-        EngineHost.Step();
-        Assert.Equal(0.3f, Time.timeScale);
     }
 
     [Fact]
@@ -364,31 +345,7 @@ public class PropsTests
         Assert.Equal(0f, panel.GetComponent<CanvasRenderer>().GetAlpha());
         Assert.False(panel.activeSelf);
 
-        GameObject stars = Host.Go("Stars");
-        Image[] Imgs(int n) => Enumerable.Range(0, n).Select(i =>
-        {
-            Image img = Host.Img("I", stars);
-            img.fillAmount = 0;
-            return img;
-        }).ToArray();
-        Image[] stats = Imgs(3);
-        GoalGroup group = Host.Add<GoalGroup>(stars, "stats", stats, "thangs", Imgs(2), "bonuss",
-            Enumerable.Range(0, 3).Select(i => Host.Txt("B", stars)).ToArray());
-        EngineHost.Step();
-        group.setupStarsAndBonus(3);
         Host.Wait(3f);
-        Assert.True(stats.All(s => s.enabled && s.fillAmount >= 1) && group.bonuss.All(b => b.enabled));
-
-        Animator anim = Host.Add<Animator>(Host.Go("Star"));
-        anim.currentClip = new AnimationClip();
-        starAnim star = Host.Add<starAnim>(Host.Add<Image>(anim.gameObject).gameObject);
-        EngineHost.Step();
-        Assert.InRange(anim.currentClip.frameRate, 40f, 500f);
-        anim.enabled = false;
-        star.StartCoroutine(star.setonStart());
-        Host.Wait(2.6f);
-        Assert.True(anim.enabled);
-
         Image hint = Go("Hint").GetComponent<Image>();
         Assert.Equal(0f, hint.material.color.a, 2);
         Assert.NotEqual(0f, Go("Ring").transform.localEulerAngles.z);

@@ -122,6 +122,7 @@ public class RaceTests
         Assert.True(Car.GetIsDeath());
         Assert.All(new[] { "Bumper", "Door", "Roof", "Spare" }, p => Assert.NotNull(Part(GM.Car, p).GetComponent<Rigidbody2D>()));
         Assert.False(Part(GM.Car, "Seat").activeSelf || Part(GM.Car, "CarWall").activeSelf);
+        Assert.NotNull(GameObject.Find("Sparks(Clone)"));
         Vector2 flight = Player.GetComponent<Rigidbody2D>().velocity;
         Assert.True(flight.magnitude > 20f);
         Assert.InRange(Angle(flight) - Angle(aim), -2f, 2f);

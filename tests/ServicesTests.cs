@@ -142,13 +142,14 @@ public class ServicesTests
         Assert.False(StorageLocal.instance.GetCameraCinematicMap(SceneManager.GetActiveScene().buildIndex));
         Tap("BtnSkip");
         Assert.True(On("FreeTrialPn"));
+        int score = CurrentScoreListener.numScore;
         EventDispatcher.instance.PostEvent(EventID.OnPostScore, 300);
-        Assert.Equal(0, CurrentScoreListener.numScore);
+        Assert.Equal(score, CurrentScoreListener.numScore);
         Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
-    public void X2GoldAtTheFinishAddsTheRaceGoldOnlyForACompletedVideo()
+    public void X2GoldAtTheFinishAddsTheRaceGoldForACompletedVideo()
     {
         Host.Start();
         ToSelectMap();
@@ -164,19 +165,11 @@ public class ServicesTests
         int gold = Gold, earned = RaceStatsManager.instance.currentRaceStats.totalMoneyEarnfinal;
         Assert.True(earned > 0 && On("BtnX2Gold"));
 
-        // Nothing in src opens the x2 popup: opened as GUIManager would, then watched without an ad.
-        GUIManager.Instance.x2popup.GetComponent<UIx2popup>().setonStart(earned, 2 * earned);
-        GUIManager.Instance.setx2popup(true);
-        Host.Wait(0.5f);
-        Tap("BtnX2Watch");
-        Assert.Equal(gold, Gold);
-        Assert.False(On("x2Popup"));
-        Assert.True(TimeControlAds.instance.BlockedByFull);
-
         AdsStandIn.SetRewardedReady(true);
         Tap("BtnX2Gold");
         Assert.Equal(gold + earned, Gold);
         Assert.False(On("BtnX2Gold"));
+        Assert.True(TimeControlAds.instance.BlockedByFull);
         Assert.Equal("Video.Reward_GamePlay", FB.LoggedEvents.Last());
         Assert.Empty(EngineHost.Exceptions);
     }

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Renderer, SpriteRenderer, MeshRenderer, Material, Sprite, Font, TextMesh, Camera,
 // CanvasRenderer, GUI, GUIStyle and GUIStyleState: state only, nothing is drawn. Camera.main is the first enabled
 // Camera on an active object tagged "MainCamera". Stand-in API: public constructors of Material and Sprite;
-// GUI.drawnLabels (the texts GUI.Label drew in the last frame that drew any).
+// GUI.drawnLabels (the texts GUI.Label drew in the last frame).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -202,26 +202,28 @@ namespace UnityEngine
 
     public class GUI
     {
-        public static readonly List<string> drawnLabels = new List<string>();
+        static readonly List<string> s_Labels = new List<string>();
         static int s_DrawnFrame = -1;
 
         static GUI()
         {
             EngineHost.Resetting += () =>
             {
-                drawnLabels.Clear();
+                s_Labels.Clear();
                 s_DrawnFrame = -1;
             };
         }
+
+        public static List<string> drawnLabels => s_DrawnFrame == Time.frameCount ? s_Labels : new List<string>();
 
         public static void Label(Rect position, string text, GUIStyle style)
         {
             if (s_DrawnFrame != Time.frameCount)
             {
-                drawnLabels.Clear();
+                s_Labels.Clear();
                 s_DrawnFrame = Time.frameCount;
             }
-            drawnLabels.Add(text);
+            s_Labels.Add(text);
         }
     }
 }
