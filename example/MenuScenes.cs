@@ -40,7 +40,8 @@ public static partial class Host
         Button shop = Btn("BtnShop", canvas, () => hud.setButtonShop("Shop"));
         Notice(shop);
         Button sound = Btn("BtnSound", canvas);
-        sound.onClick.AddListener(Add<BtnSound>(sound.gameObject, "ImgSound", sound.gameObject).CheckSound);
+        sound.onClick.AddListener(Add<BtnSound>(sound.gameObject, "ImgSound", sound.gameObject,
+            "ImgOn", new Sprite { name = "SoundOn" }, "ImgOFF", new Sprite { name = "SoundOff" }).CheckSound);
         Button achievement = Btn("BtnAchievement", canvas, () => hud.setButtonShop("Achievement"));
         Add<UIBtnAchievement>(achievement.gameObject, "AnimatorStar", Mark(Go("AchievementStar", achievement.gameObject)));
         Button noAds = Btn("BtnNoAds", canvas, () => hud.setButtonShop("remove-ads"));

@@ -1,12 +1,13 @@
-// The host program: the Unity player for the game on the console. It loads the first scene (MainGamePlay), then plays
-// the commands read from standard input, one a line, until the input ends, and prints the screen after each.
+// The host program: the Unity player for the game on the console. It starts with the PlayerPrefs saved in the folder
+// UNITY_PERSISTENT_DATA_PATH names (kept between runs), loads the first scene (MainGamePlay), then plays the commands
+// read from standard input, one a line, until the input ends, and prints the screen after each.
 using System;
 
 static class Program
 {
     static void Main()
     {
-        Host.Start();
+        Host.Start(keepSaved: true);
         Host.Wait(Host.Settle);
         Console.WriteLine(Host.Show());
         string line;

@@ -43,11 +43,16 @@ public static partial class Host
     static partial void BuildPropPrefabs();
 
     /// <summary>
-    /// A fresh engine and game (empty PlayerPrefs) with the scene list and builders, then the first scene loaded.
+    /// A fresh engine and game with the scene list and builders, then the first scene loaded: a new game (empty
+    /// PlayerPrefs), or with keepSaved, as the player starts, with what was saved in the data folder.
     /// </summary>
-    public static void Start(string scene = "MainGamePlay")
+    public static void Start(string scene = "MainGamePlay", bool keepSaved = false)
     {
         EngineHost.Reset();
+        if (!keepSaved)
+        {
+            PlayerPrefs.DeleteAll();
+        }
         roots.Clear();
         panels.Clear();
         marks.Clear();
@@ -659,6 +664,10 @@ public static partial class Host
             if (img != null && img.color != Color.white)
             {
                 state += " " + Tint(img.color);
+            }
+            if (img != null && img.sprite != null)
+            {
+                state += " " + img.sprite.name;
             }
             items.Add("[" + name + state + (inner.Count > 0 ? " " + string.Join(" ", inner) : "") + "]");
         }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity player loop, and for UnityEngine.Time, Input (+ KeyCode; no key is ever held, axes are 0),
 // Screen, Application (OpenURL and Quit do nothing) and Debug.
 // Stand-in API (host only), static class UnityEngine.EngineHost:
-//   void Reset(); event Action Resetting; Action<string> SceneBuilder; void SetScenes(params string[] names);
+//   void Reset() (the player started anew: no objects, PlayerPrefs read again from their file); event Action Resetting;
+//   Action<string> SceneBuilder; void SetScenes(params string[] names);
 //   void LoadScene(string name) (loads a scene at once, as the player does at start);
 //   GameObject CreatePrefab(string name); void RegisterResource(string path, Object asset);
 //   float FrameTime; void Step(); void StepSeconds(float seconds);
@@ -67,7 +68,7 @@ namespace UnityEngine
             Resources.Clear();
             SceneManagement.SceneManager.Clear();
             Time.Clear();
-            PlayerPrefs.DeleteAll();
+            PlayerPrefs.Reload();
             Random.InitState(0);
             SceneBuilder = null;
             FrameTime = 1f / 60f;

@@ -269,6 +269,12 @@ namespace UnityEngine
             }
         }
 
+        // What was saved is read again from the file at the next use, as when the player starts.
+        internal static void Reload()
+        {
+            s_Data = null;
+        }
+
         public static void DeleteAll()
         {
             s_Data = new Dictionary<string, object>();
