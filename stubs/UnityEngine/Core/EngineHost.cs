@@ -124,22 +124,12 @@ namespace UnityEngine
                 try
                 {
                     Each("FixedUpdate");
-                    Rigidbody2D[] bodies = s_Bodies.ToArray();
                     GameObject ground = FindGround();
-                    float top = ground != null ? ground.transform.position.y : float.NegativeInfinity;
-                    bool[] above = Array.ConvertAll(bodies, rb => rb.transform.position.y > top + 1e-3f);
-                    foreach (Rigidbody2D rb in bodies)
+                    foreach (Rigidbody2D rb in s_Bodies.ToArray())
                     {
                         if (!rb.m_Destroyed && rb.m_GameObject.activeInHierarchy)
                         {
-                            rb.Simulate(fdt);
-                        }
-                    }
-                    for (int i = 0; ground != null && i < bodies.Length; i++)
-                    {
-                        if (!bodies[i].m_Destroyed && bodies[i].m_GameObject.activeInHierarchy)
-                        {
-                            bodies[i].Land(ground, top, above[i]);
+                            rb.Simulate(fdt, ground);
                         }
                     }
                 }

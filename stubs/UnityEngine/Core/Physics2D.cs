@@ -137,9 +137,10 @@ namespace UnityEngine
 
         // A body under another body is one of its parts: it does not move on its own, and the forces on it push the
         // outermost body, which moves with the mass of all its parts.
-        internal bool carried => transform.m_Parent != null && transform.m_Parent.m_GameObject.GetComponentInParent<Rigidbody2D>() != null;
+        bool carried => transform.m_Parent != null &&
+            transform.m_Parent.m_GameObject.GetComponentInParent<Rigidbody2D>() != null;
 
-        internal void Simulate(float dt)
+        internal void Simulate(float dt, GameObject ground)
         {
             if (m_BodyType == RigidbodyType2D.Static || carried)
             {
@@ -177,6 +178,8 @@ namespace UnityEngine
                 m_AngularVelocity = 0f;
             }
             Transform t = transform;
+            float top = ground != null ? ground.transform.position.y : float.NegativeInfinity;
+            bool fromAbove = t.position.y > top + 1e-3f;
             if (m_Velocity.x != 0f || m_Velocity.y != 0f)
             {
                 Vector3 p = t.position;
@@ -186,23 +189,26 @@ namespace UnityEngine
             {
                 t.rotation = Quaternion.AngleAxis(m_AngularVelocity * dt, Vector3.forward) * t.rotation;
             }
+            if (m_BodyType == RigidbodyType2D.Dynamic && t.position.y < top)
+            {
+                Land(ground, top, fromAbove);
+            }
         }
 
         // Below the floor's top a dynamic body is put on it and stops. One that came down from above lands: each of
         // its colliders at the top is reported as colliding with the Ground at the body's speed.
-        internal void Land(GameObject ground, float top, bool fromAbove)
+        void Land(GameObject ground, float top, bool fromAbove)
         {
-            Transform t = transform;
-            Vector3 p = t.position;
-            if (m_BodyType != RigidbodyType2D.Dynamic || carried || p.y >= top)
+            float speed = m_Velocity.magnitude;
+            Vector3 p = transform.position;
+            transform.position = new Vector3(p.x, top, p.z);
+            m_Velocity = Vector2.zero;
+            m_AngularVelocity = 0f;
+            if (!fromAbove)
             {
                 return;
             }
-            float speed = m_Velocity.magnitude;
-            t.position = new Vector3(p.x, top, p.z);
-            m_Velocity = Vector2.zero;
-            m_AngularVelocity = 0f;
-            foreach (Collider2D c in fromAbove ? GetComponentsInChildren<Collider2D>() : new Collider2D[0])
+            foreach (Collider2D c in GetComponentsInChildren<Collider2D>())
             {
                 if (c.enabled && !c.isTrigger && c.transform.position.y <= top + 1e-3f)
                 {
