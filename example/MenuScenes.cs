@@ -253,7 +253,8 @@ public static partial class Host
         Add<Image>(icon);
         Add<Animator>(icon);
         Mark(icon, go => go.GetComponent<Animator>().GetBool("lockcanopen"));
-        Add<UISelectMapCheckBuyMap>(bgLock, "imglock", icon);
+        // On the lock image itself: its Setup drives the Animator of its own object.
+        Add<UISelectMapCheckBuyMap>(icon, "imglock", icon);
         Add<UIBtnSelectMap>(p, "MyButton", b, "BGMap", p, "UIMapName", Txt("TxtName", p), "UINumberName", Txt("TxtNumber", p),
             "BGLock", Mark(Add<Image>(bgLock)), "ImgLock", icon, "Outline", Mark(Img("Outline", p)));
         return p;

@@ -13,8 +13,9 @@ public class FadeAlpha : MonoBehaviour
     private void Awake()
     {
         _renderer = GetComponent<Image>();
-        // This writes to the material, which may be shared by every Image using it.
-        _color = _renderer.material.color;
+        // The alpha goes to this Image's own colour, not to its material, which may be shared by
+        // every Image using it.
+        _color = _renderer.color;
     }
 
     private void Update()
@@ -23,6 +24,6 @@ public class FadeAlpha : MonoBehaviour
         // The curve is read with seconds since Awake, so its time axis is in seconds and the last
         // key holds after it ends.
         _color.a = fadeCurve.Evaluate(_timer);
-        _renderer.material.color = _color;
+        _renderer.color = _color;
     }
 }

@@ -89,11 +89,13 @@ public class GoalGroup : MonoBehaviour {
                 stats[0].fillAmount += Time.deltaTime * speed;
                 yield return new WaitForSeconds(time);
                 StartCoroutine(DelayDisplayStars(num,0.02f));
+                yield break;
             }
             // This pass only enables thang 0; its fill starts on a later chained pass.
             if (!thangs[0].enabled)
             {
                 thangs[0].enabled = true;
+                StartCoroutine(DelayDisplayStars(num,0.02f));
             }
             else
             {

@@ -51,8 +51,9 @@ public class LoadFromResources : SinglentonMonoBehaviour<LoadFromResources>
     {
         foreach(GameObject item in CarsPrefabs)
         {
-           // Each prefab must carry this component, or the Equals call fails on null.
-           CarsInfoObjectsAble  _carinfo = item.GetComponent<CarsInfoObjectsAble>();
+           // The car info is the asset the prefab's SimpleCarController holds; each prefab must
+           // carry that controller.
+           CarsInfoObjectsAble  _carinfo = item.GetComponent<SimpleCarController>().MyCarInfo;
            if(_carinfo.Equals(CarsInfo)){
                 return item;
            }
@@ -63,7 +64,7 @@ public class LoadFromResources : SinglentonMonoBehaviour<LoadFromResources>
     {
         foreach(PlayerSkinsObjectsAble item in PlayerSkins)
         {
-           if(item.price.Equals(name)){
+           if(item.name.Equals(name)){
                 return item;
            }
         }

@@ -33,7 +33,8 @@ public class ScoreManager : MonoBehaviour
         return score + " ";
     }
     /// <summary>
-    /// Those keys also differ from the "_Score" + level keys that the score setter writes.
+    /// Reads "_ScoreLV" + index, the "_Score" + level keys that the score setter writes for levels
+    /// LV0, LV1 and so on.
     /// </summary>
     public int GetScoreAllLevel()
     {
@@ -70,12 +71,11 @@ public class ScoreManager : MonoBehaviour
 
         get
         {
-            // The first read after startup returns 0 without touching PlayerPrefs. Later reads
-            // return the stored value for the current level.
+            // Every read, the first after startup too, returns the stored value for the current
+            // level.
             if (_Score == -1)
             {
                 _Score = defaultScoreAmount;
-                return _Score;
             }
             LevelScene = StorageLocal.instance.GetCurrentLevel();            
             return PlayerPrefs.GetInt("_Score" + LevelScene, 0);

@@ -51,13 +51,12 @@ public class UIBtnCar : MonoBehaviour
         Avatar.preserveAspect = true;
         CheckBuyUI.SetActive(false);
 
-        // Free cars are marked bought and unequipped every time this runs, so they always show the
-        // normal colour here.
+        // Free cars are marked bought every time this runs, and keep their equipped state and
+        // colour.
         if (_CarInfoObj.isFree)
         {
             _CarInfoObj.isBuyed = true;
-            _CarInfoObj.Equiped = false;
-            BGColor.color = ColoNormal;
+            BGColor.color = _CarInfoObj.Equiped ? ColorEquip : ColoNormal;
             BGLock.gameObject.SetActive(false);
 
 
@@ -93,8 +92,12 @@ public class UIBtnCar : MonoBehaviour
                 }
             }
         }
-        SentInfo += SentInfoAction;
-        _MyButton.onClick.AddListener(SentInfo);
+        // The null guard stops repeated Start calls from adding the click listener again.
+        if (SentInfo == null)
+        {
+            SentInfo += SentInfoAction;
+            _MyButton.onClick.AddListener(SentInfo);
+        }
 
     }
     void SentInfoAction()

@@ -33,6 +33,10 @@ public class UIBtnGoldBuySkin : MonoBehaviour
 
             if (SkinInFo.Isbuyed)
             {
+                for (int i = 0; i < CarShopImages.Length; i++)
+                {
+                    CarShopImages[i].enabled = false;
+                }
                 if (SkinInFo.Equiped)
                 {
                     if (txtGold.text != null)
@@ -51,8 +55,7 @@ public class UIBtnGoldBuySkin : MonoBehaviour
             {
                 UnLock = true;
                 txtGold.text = ContentBuy;
-                // Unbought skins show the shop images; the bought branches in this handler leave
-                // them as they were.
+                // Unbought skins show the shop images; bought ones hide them above.
                 for (int i = 0; i < CarShopImages.Length; i++)
                 {
                     CarShopImages[i].enabled = true;

@@ -19,6 +19,10 @@ public class UIBtnMapPlay : MonoBehaviour
         });
         isLoading = false;
     }
+    private void OnDestroy()
+    {
+        this.RemoveEvent(EventID.OnBtnSelectMapInfo, OnGetInfoMapEvent);
+    }
 
     private void MyButtonAction()
     {

@@ -62,14 +62,13 @@ public class UIBtnSkin : MonoBehaviour
         Avatar.preserveAspect = true;
         UIiconcheckbuy.SetActive(false);
 
-        // This runs again on every refresh. Free skins are forced to bought and unequipped each
-        // time.
+        // This runs again on every refresh. Free skins are forced to bought each time, and keep
+        // their equipped state and colour.
         if (InfoSkin.isFree==true)
         {
 
             InfoSkin.Isbuyed = true;
-            InfoSkin.Equiped = false;
-            BGColor.color = ColoNormal;
+            BGColor.color = InfoSkin.Equiped == true ? ColorEquip : ColoNormal;
             BGLock.gameObject.SetActive(false);
 
 

@@ -65,8 +65,9 @@ public class UIFader : SinglentonMonoBehaviour<UIFader>
         {
             Color c = graphics[i].color;
             prevAlphas[i] = c.a;
-            c.a = startAlpha;
-            graphics[i].color = c;
+            // The start alpha goes to the renderer, which CrossFadeAlpha animates; the colour keeps
+            // its own alpha.
+            graphics[i].canvasRenderer.SetAlpha(startAlpha);
 
             graphics[i].CrossFadeAlpha(targetAlpha, duration, ignoreTimeScale);
         }

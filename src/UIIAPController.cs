@@ -23,8 +23,11 @@ public class UIIAPController : MonoBehaviour
     {
         // Counts each time the shop list is built, including rebuilds through setonStart.
         PersistentSingleton<FlashSaleStorageLocal>.Instance.AddnumClickIap();
-         // Starts a fresh list each run, so a rebuild only tracks the newly created items and
-         // earlier instances stay in the hierarchy.
+         // A rebuild first removes the items of the earlier run, then starts a fresh list.
+         foreach (Transform item in transform)
+         {
+             Destroy(item.gameObject);
+         }
          ListItems=new List<GameObject>();
         print("zo start");
         IapInfos = SinglentonMonoBehaviour<LoadFromResources>.instance.GetAllIapPack();
@@ -62,7 +65,7 @@ public class UIIAPController : MonoBehaviour
 	}
 
     /// <summary>
-    /// Reruns Start from outside, which adds another full set of items under this object.
+    /// Reruns Start from outside, which replaces the items under this object with a new set.
     /// </summary>
     public void setonStart(){
         this.Start();

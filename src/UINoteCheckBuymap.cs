@@ -18,8 +18,8 @@ public class UINoteCheckBuymap : MonoBehaviour
 	}
     private void OnChangeGoldEvent(object obj)
     {
-		// Allmaps is only filled in Start, so a gold change arriving before Start finds it null.
-		if(Allmaps.Length==0){
+		// Allmaps is filled in Start, so a gold change arriving before Start fills it here.
+		if(Allmaps==null || Allmaps.Length==0){
     	Allmaps=SinglentonMonoBehaviour<LoadFromResources>.instance.GetAllMaps();
 		}
         setup();

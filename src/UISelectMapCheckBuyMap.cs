@@ -48,8 +48,7 @@ public class UISelectMapCheckBuyMap : MonoBehaviour
     /// </summary>
     public void Setup(){
         Scene scene = SceneManager.GetActiveScene(); 
-        // Compares the Scene struct itself with a string rather than its name.
-        if(scene.Equals("SelectMap"))
+        if(scene.name.Equals("SelectMap"))
         {
             // Replaces the lock image's animator with one on this object before rebinding.
             anim = GetComponent<Animator>();

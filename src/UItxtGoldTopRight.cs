@@ -45,6 +45,11 @@ public class UItxtGoldTopRight : MonoBehaviour
     /// </summary>
     IEnumerator RunGoldAction(int gold,int money,bool isadd,int tempG)
     {
+        // The text goes with its scene; a step that finds it destroyed ends the chain.
+        if (txtGold == null)
+        {
+            yield break;
+        }
      if(isadd)
             
             {

@@ -160,16 +160,16 @@ public class roadmapmission : MonoBehaviour
         {
             if (rds[0].fillAmount < 1)
             {
-                rds[0].fillAmount += Time.deltaTime * speed;
-                // Real-time waits keep the animation running while Time.timeScale is 0. The step
-                // size still uses scaled deltaTime, so at timeScale 0 the fill stops growing.
+                rds[0].fillAmount += Time.unscaledDeltaTime * speed;
+                // Real-time waits and unscaled steps keep the animation running while
+                // Time.timeScale is 0.
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(1));
             }
             else
             if (ChildOn[0].fillAmount < 1)
             {
-                ChildOn[0].fillAmount += Time.deltaTime * speed;
+                ChildOn[0].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(1));
             }
@@ -185,28 +185,28 @@ public class roadmapmission : MonoBehaviour
 
             if (rds[0].fillAmount < 1)
             {
-                rds[0].fillAmount += Time.deltaTime * speed;
+                rds[0].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(2));
             }
             else
             if (ChildOn[0].fillAmount < 1)
             {
-                ChildOn[0].fillAmount += Time.deltaTime * speed;
+                ChildOn[0].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(2));
             }
             else
             if (rds[1].fillAmount < 1)
             {
-                rds[1].fillAmount += Time.deltaTime * speed;
+                rds[1].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(2));
             }
             else
             if (ChildOn[1].fillAmount < 1)
             {
-                ChildOn[1].fillAmount += Time.deltaTime * speed;
+                ChildOn[1].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(2));
             }
@@ -221,42 +221,42 @@ public class roadmapmission : MonoBehaviour
         {
             if (rds[0].fillAmount < 1)
             {
-                rds[0].fillAmount += Time.deltaTime * speed;
+                rds[0].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(3));
             }
             else
             if (ChildOn[0].fillAmount < 1)
             {
-                ChildOn[0].fillAmount += Time.deltaTime * speed;
+                ChildOn[0].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(3));
             }
             else
             if (rds[1].fillAmount < 1)
             {
-                rds[1].fillAmount += Time.deltaTime * speed;
+                rds[1].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(3));
             }
             else
             if (ChildOn[1].fillAmount < 1)
             {
-                ChildOn[1].fillAmount += Time.deltaTime * speed;
+                ChildOn[1].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(3));
             }
             else
             if (rds[2].fillAmount < 1)
             {
-                rds[2].fillAmount += Time.deltaTime * speed;
+                rds[2].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(3));
             }
             else
             if (ChildOn[2].fillAmount < 1)
             {
-                ChildOn[2].fillAmount += Time.deltaTime * speed;
+                ChildOn[2].fillAmount += Time.unscaledDeltaTime * speed;
                 yield return new WaitForSecondsRealtime(0.02f);
                 StartCoroutine(DelayAddStar(3));
             }

@@ -76,8 +76,12 @@ public class MenuTests
         Tap("BtnIAP");
         Assert.True(On("IAPPn"));
         Assert.False(On("VehiclePn") || On("OutfitPn"));
-        Assert.Equal(Resources.LoadAll<IAPScriptObjecAble>("IAP").Count(p => !p.isFlashSale),
-            Host.Find("IAPList").transform.childCount);
+        int packs = Resources.LoadAll<IAPScriptObjecAble>("IAP").Count(p => !p.isFlashSale);
+        Assert.Equal(packs, Host.Find("IAPList").transform.childCount);
+        // A rebuild of the list replaces the packs.
+        UIIAPController.instance.setonStart();
+        Host.Wait(0.1f);
+        Assert.Equal(packs, Host.Find("IAPList").transform.childCount);
         Tap("BtnVehicle");
         Assert.True(On("VehiclePn"));
         Assert.False(On("OutfitPn") || On("IAPPn"));
@@ -131,6 +135,13 @@ public class MenuTests
         Assert.True(jeep.Equiped);
         Assert.False(buggy.Equiped);
         Assert.Equal(500, Economy.instance.money);
+        // Gold changes leave the free Jeep equipped, and a tap on a car still clicks once.
+        Economy.instance.money = 600;
+        Host.Wait(0.1f);
+        Assert.True(jeep.Equiped);
+        int clicks = SoundManager.Played.Count(c => c == "click");
+        Tap("BtnCar2_Buggy");
+        Assert.Equal(clicks + 1, SoundManager.Played.Count(c => c == "click"));
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -147,6 +158,11 @@ public class MenuTests
         Assert.Equal(racer.object_description, Text("TxtSkinDetails"));
         Assert.Equal("BUY", Text("TxtBuySkin"));
         Assert.False(Notice("BtnShop"));
+        // An owned skin hides the coin again; the free skin the driver wears shows as equipped.
+        Tap("BtnSkin1_Classic");
+        Assert.False(Host.Find<Image>("SkinCoin").enabled);
+        Assert.Equal("EQUIPED", Text("TxtBuySkin"));
+        Tap("BtnSkin2_Racer");
 
         Tap("BtnBuySkin");
         Assert.Equal(1000, Economy.instance.money);
@@ -223,6 +239,12 @@ public class MenuTests
     {
         Open();
         Assert.False(On("CanBuyMap"));
+        Economy.instance.money = 16000;
+        Host.Wait(0.1f);
+        Assert.True(On("CanBuyMap"));
+        // Gold that changes as the menu loads again, before its scripts start.
+        SceneManager.LoadScene("MainGamePlay");
+        EngineHost.Step();
         Economy.instance.money = 16000;
         Host.Wait(0.1f);
         Assert.True(On("CanBuyMap"));

@@ -55,6 +55,11 @@ public class PropsTests
         ball.GetComponent<Rigidbody2D>().velocity = new Vector2(8, 0);
         EngineHost.Collide(Limb("Head"), Go("Bullseye"), 10);
         EngineHost.Collide(Limb("Body"), Go("TargetRing"), 10);
+        // The road map goes on filling while the game is paused.
+        GameManager.Instance.Pause(false);
+        Host.Wait(1f);
+        Assert.Equal(1f, Object.FindObjectOfType<roadmapmission>().ChildOn[0].fillAmount);
+        GameManager.Instance.Pause(true);
         Host.Wait(0.1f);
         Assert.Equal(300, Goal.Stats.numStats);
         Assert.Equal(300 + 100, CurrentScoreListener.numScore);
@@ -344,10 +349,16 @@ public class PropsTests
         Host.Wait(0.3f);
         Assert.Equal(0f, panel.GetComponent<CanvasRenderer>().GetAlpha());
         Assert.False(panel.activeSelf);
+        // FadeNative fades a graphic in through its renderer; its colour keeps its own alpha.
+        Image shown = Host.Img("Shown", Host.Go("Panel2"));
+        UIFader.instance.FadeNative(shown.transform.parent.gameObject, 0f, 1f, 0.25f, true);
+        Host.Wait(0.3f);
+        Assert.Equal(1f, shown.color.a * shown.canvasRenderer.GetAlpha());
 
         Host.Wait(3f);
         Image hint = Go("Hint").GetComponent<Image>();
-        Assert.Equal(0f, hint.material.color.a, 2);
+        Assert.Equal(0f, hint.color.a, 2);
+        Assert.Equal(1f, hint.material.color.a); // the UI material that Images share stays as it was
         Assert.NotEqual(0f, Go("Ring").transform.localEulerAngles.z);
         Assert.NotEqual(0f, Go("Bubble").transform.eulerAngles.z);
         ParticleSystem sparkles = Go("Sparkles").GetComponent<ParticleSystem>();

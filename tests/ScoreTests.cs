@@ -4,7 +4,7 @@ using Xunit;
 
 public class ScoreTests
 {
-    // The score counter on the level's HUD counts OnPostScore events.
+    // The score counter on the level's HUD counts OnPostScore events; the finish keeps the best score.
     [Fact]
     public void ScoreCounterCountsPostedScoresButNotDuringAFreeTrial()
     {
@@ -22,6 +22,13 @@ public class ScoreTests
         LogicManager.instance.isFreeTrial = true;
         EventDispatcher.instance.PostEvent(EventID.OnPostScore, 300);
         Assert.Equal(start + 301, CurrentScoreListener.numScore);
+
+        // The first finish after a launch keeps the higher best score saved before it.
+        LogicManager.instance.isFreeTrial = false;
+        PlayerPrefs.SetInt("_ScoreLV0", 100000);
+        GameManager.Instance.EndGame();
+        Assert.Equal(100000, ScoreManager.instance.GetscoreByLevel_Int("LV0"));
+        Assert.False(Host.Find<Image>("BestScore").enabled);
         Assert.Empty(EngineHost.Exceptions);
     }
 }

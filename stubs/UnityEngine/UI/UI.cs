@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.UI: Graphic, MaskableGraphic, Image, Text, Selectable, Button (+ ButtonClickedEvent),
 // Toggle, Slider and ScrollRect. Nothing is drawn; the host taps a button with onClick.Invoke(). CrossFadeAlpha
-// fades the CanvasRenderer alpha over game (or unscaled) time, read through CanvasRenderer.GetAlpha().
+// fades the CanvasRenderer alpha over game (or unscaled) time, read through CanvasRenderer.GetAlpha(). A Graphic
+// with no material of its own returns the default UI material, one shared by every such Graphic.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -10,6 +11,7 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(CanvasRenderer))]
     public abstract class Graphic : UIBehaviour
     {
+        static Material s_DefaultGraphicMaterial;
         Color m_Color = Color.white;
         Material m_Material;
         bool m_RaycastTarget = true;
@@ -26,7 +28,7 @@ namespace UnityEngine.UI
             {
                 if (m_Material == null)
                 {
-                    m_Material = new Material();
+                    return s_DefaultGraphicMaterial ?? (s_DefaultGraphicMaterial = new Material());
                 }
                 return m_Material;
             }
