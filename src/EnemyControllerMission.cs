@@ -48,7 +48,7 @@ public class EnemyControllerMission : MonoBehaviour
                     this.PostEvent(EventID.OnPostScore, mymap.MapMission.MissionMap.MissionVal1);
                 }
             }
-            else if (Count > ValEnemyDie1 && Count <= ValEnemyDie2)
+            else if (Count > ValEnemyDie1 && Count < ValEnemyDie3)
             {
                  RoadType t = RoadType.Ms2Cpl;
                 this.PostEvent(EventID.OnNoteRoadMap, t);

@@ -10,6 +10,7 @@ public class InputManager : PersistentSingleton<InputManager>
 
     protected SimpleCarController _Car;
     protected ArrowAutoRotate _AutoArrowRotate;
+    AudioSource _GasSound;
 
     public virtual void Start ()
     {
@@ -50,22 +51,25 @@ public class InputManager : PersistentSingleton<InputManager>
         }
 
 
-        // Pressing gas also switches the game to the gameplay state. _Car must already be found,
-        // or this throws.
-        if (CrossPlatformInputManager.GetButtonDown("gas"))
+        if (PersistentSingleton<GameManager>.Instance.pause)
+            return;
+
+        // Pressing gas also switches the game to the gameplay state. Gas is ignored until _Car
+        // is found.
+        if (CrossPlatformInputManager.GetButtonDown("gas") && _Car != null)
         {
             _Car.setGasing(true);
             PersistentSingleton<GameManager>.Instance.gameState = GameState.gameplay;
         }
         
-        if (CrossPlatformInputManager.GetButtonUp("gas"))
+        if (CrossPlatformInputManager.GetButtonUp("gas") && _Car != null)
         {
             _Car.setGasing(false);
         }
 
         // Pressing Direc shows the arrow and starts rotation. Releasing it hides the arrow and
-        // posts OnGetDirec's result as OnGetDirecArrow.
-        if (CrossPlatformInputManager.GetButtonDown("Direc"))
+        // posts OnGetDirec's result as OnGetDirecArrow. Both wait until the arrow's rotator is found.
+        if (CrossPlatformInputManager.GetButtonDown("Direc") && _AutoArrowRotate != null)
         {
             if (PersistentSingleton<GameManager>.Instance.ArrowFollowCar == false)
             {
@@ -76,7 +80,7 @@ public class InputManager : PersistentSingleton<InputManager>
             _AutoArrowRotate.gameObject.SetActive(true);
         }
         
-        if (CrossPlatformInputManager.GetButtonUp("Direc"))
+        if (CrossPlatformInputManager.GetButtonUp("Direc") && _AutoArrowRotate != null)
         {
             PersistentSingleton<GameManager>.Instance.Arrow.SetActive(false);
             _AutoArrowRotate.SetisActive(false);
@@ -95,10 +99,6 @@ public class InputManager : PersistentSingleton<InputManager>
                 _AutoArrowRotate = PersistentSingleton<GameManager>.Instance.Arrow.GetComponent<ArrowAutoRotate>();
             else return;
         }
-            
-
-        if (PersistentSingleton<GameManager>.Instance.pause)
-            return;
 	}
 
     public virtual void Nhay()
@@ -120,7 +120,7 @@ public class InputManager : PersistentSingleton<InputManager>
 
         if (SinglentonMonoBehaviour<StorageLocal>.instance._sound)
         {
-            SoundManager.PlaySFX("SportbikeMotor", false, 0.25f, 0.5f, 0.5f, Vector3.zero, null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            _GasSound = SoundManager.PlaySFX("SportbikeMotor", false, 0.25f, 0.5f, 0.5f, Vector3.zero, null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
         }
         _Car.setGasing(true);
     }
@@ -133,7 +133,7 @@ public class InputManager : PersistentSingleton<InputManager>
  
         if (SinglentonMonoBehaviour<StorageLocal>.instance._sound)
         {
-            SoundManager.StopSFXObject(SoundManager.PlaySFX("SportbikeMotor", false, 0f, float.MaxValue, float.MaxValue, new Vector3(), null, SoundDuckingSetting.DoNotDuck, 0f, 1f));
+            SoundManager.StopSFXObject(_GasSound);
         }
         _Car.setGasing(false);
     }

@@ -18,6 +18,7 @@ public class MotorSpecialSkill : AbsSpecialSkill
     private float tempSpeed;
     private bool IsNitroed;
     private bool KeepingNitro;
+    private bool IsOutCar;
 
     private SimpleCarController simple;
 
@@ -29,6 +30,7 @@ public class MotorSpecialSkill : AbsSpecialSkill
     private void OnoutCarEvent(object obj)
     {
         CanNitro = false;
+        IsOutCar = true;
     }
 
     private void Start()
@@ -45,12 +47,13 @@ public class MotorSpecialSkill : AbsSpecialSkill
     private void Update()
     {
         // The cooldown counter stops growing once it passes timeNitro. From then on CanNitro is
-        // set back to true every frame until the next boost resets the counter.
+        // set back to true every frame until the next boost resets the counter, unless the player
+        // has left the car.
         if (CoutimeNitro <= timeNitro)
         {
             CoutimeNitro += Time.deltaTime;
         }
-        else
+        else if (IsOutCar == false)
         {
             CanNitro = true;
         }

@@ -160,9 +160,8 @@ public class SimpleCarController : MonoBehaviour
             {
                 if (countGas < MaxGas)
                 {
-                    // smoothDeltaTime is used here even though this runs in FixedUpdate. The ramp
-                    // therefore follows the smoothed frame time, not the fixed step.
-                    countGas += Time.smoothDeltaTime;
+                    // The ramp follows the fixed step, so it takes MaxGas seconds at any frame rate.
+                    countGas += Time.fixedDeltaTime;
                 }
                 else
                 {
@@ -174,7 +173,7 @@ public class SimpleCarController : MonoBehaviour
                 setOff();
                 if (countGas > MinGas)
                 {
-                    countGas -= Time.smoothDeltaTime;
+                    countGas -= Time.fixedDeltaTime;
                 }
                 else
                 {
@@ -313,7 +312,10 @@ public class SimpleCarController : MonoBehaviour
                         print("cv:1111  " + tempcol);
                         foreach (GameObject gam in Chair)
                         {
-                            gam.SetActive(false);
+                            if (gam != null)
+                            {
+                                gam.SetActive(false);
+                            }
                         }
                         foreach (WheelJoint2D joint in WheelsControl.wheelJoints)
                         {
@@ -387,52 +389,55 @@ public class SimpleCarController : MonoBehaviour
                 }
 
             }
+        }
 
-            if (collision.gameObject.CompareTag("TNT"))
+        if (collision.gameObject.CompareTag("TNT"))
+        {
+            print("zo TNT");
+            SinglentonMonoBehaviour<EffectsManager>.instance.PlaySoundOnce(
+                 UnityEngine.Random.Range(0, 2) != 0 ? "crash-1" : "crash",
+                    new SoundPlaySettings()
+                    {
+                        pitch = UnityEngine.Random.Range(0.5f, 1.5f),
+                        volume = 0.25f
+                    });
+            isDeath = true;
+            SoundManager.StopSFXObject(SoundManager.PlaySFX("jeep"));
+            // The same once-only break guard applies here. The impulse is a fixed (1, 1) *
+            // ForceBroken, not scaled by damage.
+            if (!isBroken)
             {
-                print("zo TNT");
-                SinglentonMonoBehaviour<EffectsManager>.instance.PlaySoundOnce(
-                     UnityEngine.Random.Range(0, 2) != 0 ? "crash-1" : "crash",
-                        new SoundPlaySettings()
-                        {
-                            pitch = UnityEngine.Random.Range(0.5f, 1.5f),
-                            volume = 0.25f
-                        });
-                isDeath = true;
-                SoundManager.StopSFXObject(SoundManager.PlaySFX("jeep"));
-                // The same once-only break guard applies here. The impulse is a fixed (1, 1) *
-                // ForceBroken, not scaled by damage.
-                if (!isBroken)
+                isBroken = true;
+                foreach (GameObject gam in Chair)
                 {
-                    isBroken = true;
-                    foreach (GameObject gam in Chair)
-                    {
-                        if (gam != null)
-                        {
-                            gam.SetActive(false);
-                        }
-                    }
-                    setWallCar(false);
-                    if (SinglentonMonoBehaviour<EventDispatcher>.instance)
-                    {
-                        print("Car on Wall");
-                        if (!isJumpedOnWall)
-                        {
-                            isJumpedOnWall = true;
-                            this.PostEvent(EventID.OnCarCollisionWall);
-                            GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-                        }
-                    }
-                    foreach (GameObject gam in Chair)
+                    if (gam != null)
                     {
                         gam.SetActive(false);
                     }
-                    foreach (WheelJoint2D joint in WheelsControl.wheelJoints)
-                    {
-                        joint.enabled = false;
-                    }
-                    _Carbroken.isBroken(new Vector2(1, 1) * ForceBroken, float.MaxValue);
                 }
+                setWallCar(false);
+                if (SinglentonMonoBehaviour<EventDispatcher>.instance)
+                {
+                    print("Car on Wall");
+                    if (!isJumpedOnWall)
+                    {
+                        isJumpedOnWall = true;
+                        this.PostEvent(EventID.OnCarCollisionWall);
+                        GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+                    }
+                }
+                foreach (GameObject gam in Chair)
+                {
+                    if (gam != null)
+                    {
+                        gam.SetActive(false);
+                    }
+                }
+                foreach (WheelJoint2D joint in WheelsControl.wheelJoints)
+                {
+                    joint.enabled = false;
+                }
+                _Carbroken.isBroken(new Vector2(1, 1) * ForceBroken, float.MaxValue);
             }
         }
     }

@@ -26,13 +26,13 @@ public class SlowMotion : SinglentonMonoBehaviour<SlowMotion> {
 		{
             // Runs every frame, so any timeScale set elsewhere is overwritten here. This class
             // never clears isSlowmotion once CreateSlowmotion sets it.
-            Time.timeScale = 0.3f;
+            Time.timeScale = maxAmount;
         }
 		else
         {
             Time.timeScale =1f;
-            // Keeps the physics step proportional to game speed: 0.02 s at scale 1.
-            Time.fixedDeltaTime = 0.02f * Time.timeScale;
         }
+        // Keeps the physics step proportional to game speed: 0.02 s at scale 1.
+        Time.fixedDeltaTime = 0.02f * Time.timeScale;
 	}
 }

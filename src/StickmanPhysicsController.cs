@@ -41,6 +41,10 @@ public class StickmanPhysicsController : MonoBehaviour
     {
         this.RegisterListener(EventID.OnChangeSkins, OnChangeSkinEvent);
     }
+    void OnDestroy()
+    {
+        this.RemoveEvent(EventID.OnChangeSkins, OnChangeSkinEvent);
+    }
     void OnChangeSkinEvent(System.Object obj)
     {
         if (obj != null)

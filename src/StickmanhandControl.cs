@@ -17,11 +17,15 @@ public class StickmanhandControl : MonoBehaviour {
 
     public void SetIsGrabMobile(Rigidbody2D RigiGrab,bool state)
     {    
-        // Each call adds another joint, and hin keeps only the latest.
-        hin = this.gameObject.AddComponent<HingeJoint2D>();
+        // The joint is added on the first grab and reused by later ones.
+        if (hin == null)
+        {
+            hin = this.gameObject.AddComponent<HingeJoint2D>();
+        }
+        hin.enabled = true;
         hin.connectedBody = RigiGrab;
         hin.autoConfigureConnectedAnchor = false;
-        // breakForce is copied into the joint when it is created, so call setBreakForce before
+        // breakForce is copied into the joint on each grab, so call setBreakForce before
         // grabbing. Until then it is 0.
         hin.breakForce = breakForce;
         hin.breakTorque = breakForce;

@@ -25,6 +25,7 @@ public class TankSpecialSkill : AbsSpecialSkill {
     private bool CanShot = true;
 
     private CarsInfoObjectsAble _tankInfo;
+    private Coroutine _backState;
 
     void Start()
     {
@@ -72,8 +73,13 @@ public class TankSpecialSkill : AbsSpecialSkill {
             GO.GetComponent<Rigidbody2D>().AddForce(DirBullet.normalized * Speed, ForceMode2D.Force);
             SinglentonMonoBehaviour<SlowmotionManager>.instance.CreateSlowmotion(new SlowmotionManager.SlowmotionParams(0.25f, 0.5f,2,2));
             // The coroutine also sets CanShot back to true after 5 real seconds, so it can re-arm
-            // sooner or later than the Update cooldown.
-            StartCoroutine(DelayBackSate(5, GO));
+            // sooner or later than the Update cooldown. A new shot's coroutine replaces the last
+            // one's, so only the newest shell's restore runs.
+            if (_backState != null)
+            {
+                StopCoroutine(_backState);
+            }
+            _backState = StartCoroutine(DelayBackSate(5, GO));
         }
 
     }

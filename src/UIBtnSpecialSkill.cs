@@ -143,9 +143,8 @@ public class UIBtnSpecialSkill : MonoBehaviour
             // waittime 5 at 60 fps adds about 0.0033 per frame.
             temp += ((1 / waittime) * Time.deltaTime);
 
-            // temp is added to the alpha every frame, so the alpha accumulates. Readiness below
-            // depends on the alpha reaching 100, not on temp reaching 1.
-            ImgCooldown.color += new Color(255, 255, 255, temp);
+            // The alpha follows temp, so readiness below comes when temp reaches 1.
+            ImgCooldown.color = new Color(1, 1, 1, temp);
 
             if (temp <= 1)
             {
@@ -154,9 +153,9 @@ public class UIBtnSpecialSkill : MonoBehaviour
             }
 
         }
-        // This runs whether or not a cooldown is active. While the alpha stays at or above 100,
+        // This runs whether or not a cooldown is active. While the alpha stays at or above 1,
         // Canpush is set true every frame.
-        if (this.ImgCooldown.color.a>= 100)
+        if (this.ImgCooldown.color.a>= 1)
         {
             this._animArrow.enabled = true;
             this._animator.enabled = true;

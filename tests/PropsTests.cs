@@ -124,6 +124,10 @@ public class PropsTests
         EngineHost.TriggerEnter(Part(4, "GuardBody"), Part(5, "Sense"));
         Assert.True(guards[5].isdeath);
         Assert.Equal(RigidbodyType2D.Kinematic, Part(5, "GuardBody").GetComponent<Rigidbody2D>().bodyType);
+        // Six and then seven down (between the second and third thresholds) each post tier two.
+        EngineHost.Collide(Limb("Head"), Part(6, "GuardHead"), 4f);
+        EngineHost.Collide(Limb("Head"), Part(7, "GuardHead"), 4f);
+        Assert.Equal(3 * 1200 + 3 * 2500, CurrentScoreListener.numScore);
         Assert.Empty(EngineHost.Exceptions);
     }
 

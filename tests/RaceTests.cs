@@ -117,6 +117,8 @@ public class RaceTests
     public void AHardWallHitBreaksTheCarThrowsTheDriverAlongTheArrowAndLimbHitsCountFractures()
     {
         Level();
+        // A seat slot may be empty (setWallCar allows it); the break still runs to the end.
+        Car.Chair = new[] { Part(GM.Car, "Seat"), null };
         Throw(0.3f);
         Vector2 aim = GM.Arrow.GetComponent<ArrowAutoRotate>().OnGetDirec();
         Assert.True(Car.GetIsDeath());
@@ -188,7 +190,10 @@ public class RaceTests
         Assert.True(Shown("SpecialSkillPn"));
         Assert.Null(Host.Tap("BtnSpecialSkill"));
         Assert.Equal(Car.MyCarInfo.AccelerationRate, GM.Car.GetComponent<WheelJointCarMovement>().getAccelerationRate());
-        Host.Wait(5f);
+        // The cooldown lasts the car's five seconds.
+        Host.Wait(4.3f);
+        Assert.Equal("94%", Host.Find<UnityEngine.UI.Text>("TxtCoolDown").text);
+        Host.Wait(0.7f);
         Assert.Equal("Ready", Host.Find<UnityEngine.UI.Text>("TxtCoolDown").text);
         Assert.Null(Host.Tap("BtnSpecialSkill"));
         Assert.True(GM.Car.GetComponent<WheelJointCarMovement>().getAccelerationRate() > Car.MyCarInfo.AccelerationRate);
@@ -207,8 +212,10 @@ public class RaceTests
     public void TheTankShootsAShellInSlowMotion()
     {
         Host.Start("LV0");
+        // A cooldown that ends before the shell's five seconds do.
+        LoadFromResources.instance.GetCarsByName("Car4_Tank").timeCownDownSpecialSkill = 2f;
         Equip("Car4_Tank");
-        Host.Wait(5f);
+        Host.Wait(2.5f);
         Assert.Null(Host.Tap("BtnSpecialSkill"));
         GameObject shell = GameObject.Find("fireBallBase");
         Host.Wait(0.1f);
@@ -217,9 +224,28 @@ public class RaceTests
         Host.Wait(0.5f);
         Assert.True(Time.timeScale < 0.5f);
         Assert.False(Shown("BottomPn"));
+        // A second shell keeps its slow motion and the camera past the first one's five seconds.
+        Host.Wait(4f);
+        Assert.Null(Host.Tap("BtnSpecialSkill"));
+        Host.Wait(0.6f);
+        Assert.True(Time.timeScale < 0.5f);
+        Assert.DoesNotContain(ProCamera2D.Instance.CameraTargets, t => t.TargetTransform == Player.transform || t.TargetTransform == shell.transform);
+        Assert.False(Shown("BottomPn"));
         Host.Wait(6f);
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Shown("BottomPn"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void AHitOnTntBreaksTheCar()
+    {
+        Level("LV1");
+        Assert.Null(Host.Hold("BtnGas"));
+        Assert.Null(Host.Hit(GM.Car.name, "TNT", 10f));
+        Assert.True(Car.GetIsDeath());
+        Assert.False(Part(GM.Car, "Seat").activeSelf);
+        Assert.All(new[] { "Bumper", "Door", "Roof", "Spare" }, p => Assert.NotNull(Part(GM.Car, p).GetComponent<Rigidbody2D>()));
         Assert.Empty(EngineHost.Exceptions);
     }
 
