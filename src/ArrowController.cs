@@ -46,8 +46,7 @@ public class ArrowController : MonoBehaviour
     }
     private void ForceArrow()
     {
-        // Once every spot is used, this call only resets the index, so that tick fires nothing
-        // even though the count still went up.
+        // After the last spot the index wraps to the first, so every tick fires an arrow.
         if (CountPos < PositionArrow.Length)
         {
             GameObject arr = PersistentSingleton<SimplePool>.Instance.GetObjectForType("Arrow", false);
@@ -67,7 +66,7 @@ public class ArrowController : MonoBehaviour
             rot.AddforceArrow(Direc * Force);
             SoundManager.PlaySFX(SoundManager.Load("ArrowShoosh2"));
 
-            CountPos++;
+            CountPos = (CountPos + 1) % PositionArrow.Length;
         }
         else
         {

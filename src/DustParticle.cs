@@ -3,7 +3,7 @@ using UnityEngine;
 public class DustParticle : UnityPoolObject
 {
     public ParticleSystem[] ps;
-    float originalSize, originalSpeed;
+    float[] originalSize, originalSpeed;
     public float destroyDelay = 5;
 
     /// <summary>
@@ -15,12 +15,14 @@ public class DustParticle : UnityPoolObject
         base.Awake();
         DontDestroyOnLoad(gameObject);
 
-        // Only the last system's size and speed are kept, so every system is later scaled from
-        // that one baseline.
+        // Each system's size and speed are kept, so each system is later scaled from its own
+        // baseline.
+        originalSize = new float[ps.Length];
+        originalSpeed = new float[ps.Length];
         for(int i=0; i<ps.Length; i++)
         {
-            originalSize = ps[i].startSize;
-            originalSpeed = ps[i].startSpeed;
+            originalSize[i] = ps[i].startSize;
+            originalSpeed[i] = ps[i].startSpeed;
         }
 
         OnSummon();
@@ -35,8 +37,8 @@ public class DustParticle : UnityPoolObject
         for (int i = 0; i < ps.Length; i++)
         {
             // A percent of 0.4 gives the original size and speed; 1 gives 2.5 times them.
-            ps[i].startSize = originalSize * percent * 2.5f;
-            ps[i].startSpeed = originalSpeed * percent * 2.5f;
+            ps[i].startSize = originalSize[i] * percent * 2.5f;
+            ps[i].startSpeed = originalSpeed[i] * percent * 2.5f;
         }
     }
 

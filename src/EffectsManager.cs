@@ -53,6 +53,8 @@ public class EffectsManager : SinglentonMonoBehaviour<EffectsManager>
     public Dictionary<string, AudioClip> sounds;
     public Dictionary<string, float> soundsPlayDelays;
     public SoundPlayerInstance soundInstnacePrefab;
+    // The player of each looping sound, kept so StopSoundLoop stops the one that plays.
+    Dictionary<string, SoundPlayerInstance> soundLoops = new Dictionary<string, SoundPlayerInstance>();
 
 
 	public SoundPlayerInstance musicPlayer = null;
@@ -176,6 +178,7 @@ public class EffectsManager : SinglentonMonoBehaviour<EffectsManager>
         {
             SoundPlayerInstance sound = SinglentonMonoBehaviour<UnityPoolManager>.instance.PopOrCreate(soundInstnacePrefab);
             sound.PlaySoundLoop(sounds[name], s);
+            soundLoops[name] = sound;
             return sound;
         }
         return null;
@@ -183,10 +186,9 @@ public class EffectsManager : SinglentonMonoBehaviour<EffectsManager>
 
     public void StopSoundLoop(string name)
     {
-        if (StorageLocal.instance._sound && sounds.ContainsKey(name))
+        SoundPlayerInstance sound;
+        if (StorageLocal.instance._sound && sounds.ContainsKey(name) && soundLoops.TryGetValue(name, out sound) && sound != null)
         {
-            SoundPlayerInstance sound = SinglentonMonoBehaviour<UnityPoolManager>.instance.PopOrCreate(soundInstnacePrefab);
-            
                 sound.StopSoundLoop(sounds[name]);
         }
     }

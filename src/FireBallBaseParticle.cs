@@ -4,9 +4,9 @@ public class FireBallBaseParticle : UnityPoolObject
 {
     public ParticleSystem[] ps;
 
-    private float originalSize;
+    private float[] originalSize;
 
-    private float originalSpeed;
+    private float[] originalSpeed;
 
     public float destroyDelay = 5f;
 
@@ -19,13 +19,15 @@ public class FireBallBaseParticle : UnityPoolObject
 
         DontDestroyOnLoad(gameObject);
 
-        // originalSize and originalSpeed end up holding the last entry of ps, and SetupParticle
-        // scales every system from them.
+        // originalSize and originalSpeed keep each entry of ps's own base, and SetupParticle
+        // scales each system from its own.
+        originalSize = new float[ps.Length];
+        originalSpeed = new float[ps.Length];
         for (int i = 0; i < ps.Length; i++)
         {
-            originalSize = ps[i].startSize;
+            originalSize[i] = ps[i].startSize;
 
-            originalSpeed = ps[i].startSpeed;
+            originalSpeed[i] = ps[i].startSpeed;
         }
 
         OnSummon();
@@ -40,9 +42,9 @@ public class FireBallBaseParticle : UnityPoolObject
         for (int i = 0; i < ps.Length; i++)
         {
             // percent 1 gives 2.5 times the stored base, e.g. a base size of 0.4 becomes 1.0.
-            ps[i].startSize = originalSize * percent * 2.5f;
+            ps[i].startSize = originalSize[i] * percent * 2.5f;
 
-            ps[i].startSpeed = originalSpeed * percent * 2.5f;
+            ps[i].startSpeed = originalSpeed[i] * percent * 2.5f;
         }
     }
 

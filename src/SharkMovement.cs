@@ -155,9 +155,9 @@ public class SharkMovement : MonoBehaviour
                 CountTimeWander += Time.deltaTime;
             }
         }
-        // Runs every frame while allowed, so a new target can replace Target and set the state
-        // again.
-        if (CanFinding)
+        // Runs every frame while allowed and not chasing a target that still exists, so a chosen
+        // target is kept until the bite or the bounds end the chase.
+        if (CanFinding && (State != SharkState.TargetIsFound || Target == null))
         {
             SharkFindingTargets();
         }

@@ -66,7 +66,10 @@ public class SimplePool : PersistentSingleton<SimplePool>
                 }
                 else if (!onlyPooled)
                 {
-                    return Instantiate(objectPrefabs[i]);
+                    // Named as its prefab, as the buffered ones, so PoolObject can take it back.
+                    GameObject newObj = Instantiate(objectPrefabs[i]);
+                    newObj.name = prefab.name;
+                    return newObj;
                 }
 
                 break;

@@ -43,9 +43,8 @@ public class TrapBehaviourScript1 : MonoBehaviour
                     if(PersistentSingleton<GameManager>.Instance._PlayerCtrl!=null)
                     {
                         var player = PersistentSingleton<GameManager>.Instance._PlayerCtrl;
-                        // x and y of the direction are swapped, so (1, 0) pushes along (0, 1). The
-                        // force grows as damage × 20.
-                        player.SetVerticalForce(damage * 20, new Vector3(direction.y, direction.x, 0));
+                        // The force grows as damage × 20.
+                        player.SetVerticalForce(damage * 20, new Vector3(direction.x, direction.y, 0));
                     }
                 }
                 else
@@ -53,7 +52,7 @@ public class TrapBehaviourScript1 : MonoBehaviour
                     if (collision.gameObject.GetComponent<Rigidbody2D>() != null)
                     {
                         Rigidbody2D rig = collision.gameObject.GetComponent<Rigidbody2D>();
-                        rig.AddForce(damage * 20 * new Vector2(direction.y, direction.x));
+                        rig.AddForce(damage * 20 * new Vector2(direction.x, direction.y));
                     }
                 }
 

@@ -24,9 +24,7 @@ public class bubbleScript : MonoBehaviour {
                 Vector2 direc = collision.contacts[0].point - (Vector2)(this.gameObject.transform.position);
                 direc = direc.normalized;
 
-                // AddRelativeForce uses the hit body's local axes, so a rotated body is pushed
-                // along its own rotated direction.
-                rigibodyCharac.AddRelativeForce(direc * damage * Force);
+                rigibodyCharac.AddForce(direc * damage * Force);
             }
     
         }

@@ -32,7 +32,7 @@ public class particleAttractorSelf : MonoBehaviour
         // The step is per frame; at speed 5 and 60 fps it is about 0.083, so each slerp covers
         // roughly 8% of the way.
         float step = speed * Time.deltaTime;
-        for (int i = 0; i < numParticlesAlive; i++)
+        for (int i = 0; i < numParticlesAlive - 1; i++)
         {
             // Move particles towards the next particle
             m_Particles[i].position = Vector3.SlerpUnclamped(m_Particles[i].position, m_Particles[i + 1].position, step);

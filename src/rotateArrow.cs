@@ -44,6 +44,11 @@ public class rotateArrow : MonoBehaviour
         alpha = 1f;
         canHideArrow = true;
         isvao = false;
+        CollisionOccurred = false;
+        rigi.bodyType = RigidbodyType2D.Dynamic;
+        rigi.constraints = RigidbodyConstraints2D.None;
+        GetComponent<Collider2D>().isTrigger = false;
+        GetComponent<Renderer>().material.color = color;
     }
     // Update is called once per frame
     void Update()

@@ -147,6 +147,14 @@ public class PropsTests
         Assert.Single(Active("Blood"));
         Host.Wait(8f);
         Assert.False(arrows[0].activeSelf);
+        // Handed out again, the arrow that stuck in the ground flies, unfaded, as the trap shoots it.
+        rotateArrow again = arrows[0].GetComponent<rotateArrow>();
+        arrows[0].SetActive(true);
+        again.setonStart();
+        again.AddforceArrow(Vector2.up * 1000);
+        Host.Wait(0.1f);
+        Assert.True(arrows[0].GetComponent<Rigidbody2D>().velocity.y > 0);
+        Assert.Equal(1f, arrows[0].GetComponent<Renderer>().material.color.a);
 
         GameObject flyer = Go("Flyer");
         EngineHost.TriggerEnter(Limb("Head"), flyer);
@@ -168,6 +176,10 @@ public class PropsTests
         SharkMovement shark = Go("Shark").GetComponent<SharkMovement>();
         EngineHost.TriggerEnter(Limb("LowerLegL"), Go("Water"));
         EngineHost.Step();
+        Assert.Same(Limb("LowerLegL"), shark.Target);
+        EngineHost.TriggerEnter(Limb("FootL"), Go("Water"));
+        EngineHost.TriggerEnter(Limb("FootR"), Go("Water"));
+        Host.Wait(0.1f);
         Assert.Same(Limb("LowerLegL"), shark.Target);
         EngineHost.TriggerEnter(Limb("LowerLegL"), Go("Jaws"));
         Assert.False(shark.getCanFinding());
@@ -202,6 +214,11 @@ public class PropsTests
         EngineHost.Collide(box, Go("Bubble"), 4);
         Host.Wait(0.05f);
         Assert.True(rb.velocity.y > 0);
+        rb.velocity = Vector2.zero;
+        box.transform.rotation = Quaternion.Euler(0, 0, 90);
+        EngineHost.Collide(box, Go("Bubble"), 4);
+        EngineHost.Step();
+        Assert.True(rb.velocity.y > 0);
 
         EngineHost.Collide(Limb("Head"), Go("Ring"), 3);
         Host.Wait(0.1f);
@@ -235,6 +252,13 @@ public class PropsTests
         Assert.Contains("explosion", SoundManager.Played);
         Host.Wait(0.6f);
         Assert.True(tnt == null);
+
+        // The spikes throw a box that hits them from the side away from them.
+        box.transform.position = Go("Spikes").transform.position + new Vector3(-2, 1);
+        rb.velocity = Vector2.zero;
+        EngineHost.Collide(box, Go("Spikes"), 1);
+        EngineHost.Step();
+        Assert.True(rb.velocity.x < 0);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -281,6 +305,9 @@ public class PropsTests
         GameObject[] blood = Enumerable.Range(0, 21).Select(i => pool.GetObjectForType("Blood", true)).ToArray();
         Assert.Null(blood[20]);
         Assert.Null(pool.GetObjectForType("Nothing", false));
+        GameObject fresh = pool.GetObjectForType("Blood", false);
+        pool.PoolObject(fresh);
+        Assert.Same(fresh, pool.GetObjectForType("Blood", true));
         pool.PoolObject(blood[0]);
         Assert.Same(blood[0], pool.GetObjectForType("Blood", true));
         Host.Wait(2.6f);
@@ -293,6 +320,9 @@ public class PropsTests
         Host.Wait(1.6f);
         Assert.False(scream.gameObject.activeSelf);
         Assert.Same(scream, fx.PlaySoundOnce("scream_0", new SoundPlaySettings()));
+        SoundPlayerInstance music = fx.PlaySoundLoop("background-music", new SoundPlaySettings());
+        fx.StopSoundLoop("background-music");
+        Assert.False(music.audioSource.isPlaying);
         SoundPlayerInstance stray = Object.Instantiate(fx.soundInstnacePrefab);
         stray.Push();
         EngineHost.Step();
@@ -380,6 +410,16 @@ public class PropsTests
             ps.GetParticles(p);
             Assert.True((p[0].position.x - 100) * dx > 0, name);
         }
+        // A full system: its last particle has none after it to follow.
+        ParticleSystem swirl = Go("Swirl").GetComponent<ParticleSystem>();
+        ParticleSystem.MainModule main = swirl.main;
+        main.maxParticles = 2;
+        swirl.SetParticles(new[] { new ParticleSystem.Particle { position = new Vector3(100, 14, 0) },
+            new ParticleSystem.Particle { position = new Vector3(140, 20, 0) } }, 2);
+        EngineHost.Step();
+        var two = new ParticleSystem.Particle[2];
+        swirl.GetParticles(two);
+        Assert.Equal(new Vector3(140, 20, 0), two[1].position);
 
         EngineHost.Collide(Limb("Head"), Go("Ring"), 3);
         GameObject fire = Object.FindObjectOfType<Follow>().gameObject;
