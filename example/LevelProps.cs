@@ -1,4 +1,4 @@
-// Scene content of the level props (issue 6): LV1 (Box Yard) holds the goal props of the yard, the forces and the
+// Scene content of the level props: LV1 (Box Yard) holds the goal props of the yard, the forces and the
 // TNT; LV2 (Castle Wall) the guards of its mission, the arrow trap, the sharks' water, the rocket and the small
 // behaviours. Also the prefabs SimplePool hands out by name and the Resources the props load (EffectsManager's sounds).
 using UnityEngine;

@@ -13,7 +13,7 @@ public static partial class Host
     const int GroundLayer = 8;
     static GameObject arrowPrefab;
 
-    // Traps and goal props of the levels (issue 6).
+    // Traps and goal props of the levels.
     static partial void BuildProps(string scene);
 
     static partial void BuildPrefabs()

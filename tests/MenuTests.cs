@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The menu, the shop and the map selection (issue 3, item 3), played through the host's scenes.
+// The menu, the shop and the map selection, played through the host's scenes.
 public class MenuTests
 {
     static void Open(int gold = 0)

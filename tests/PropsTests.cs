@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The level props, traps, effects and small behaviours of LV1 and LV2 (issue 6), with the hits and triggers the
+// The level props, traps, effects and small behaviours of LV1 and LV2, with the hits and triggers the
 // physics engine would report.
 public class PropsTests
 {

@@ -4,7 +4,7 @@ using Com.LuisPedroFonseca.ProCamera2D;
 using UnityEngine;
 using Xunit;
 
-// The race (issue 4): the level scenes played through the host, and the rules they rest on.
+// The race: the level scenes played through the host, and the rules they rest on.
 public class RaceTests
 {
     static GameManager GM => GameManager.Instance;

@@ -10,7 +10,7 @@ using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Xunit;
 
-// Coin packs, remove-ads, rewarded videos, free trial, flash sale and leaderboard (issue 5), played through the host up
+// Coin packs, remove-ads, rewarded videos, free trial, flash sale and leaderboard, played through the host up
 // to the store, ad and leaderboard stand-ins; a test's own call makes the store pay or a video complete.
 public class ServicesTests
 {
