@@ -24,7 +24,7 @@ public class LoadPrefabsFromResources : SinglentonMonoBehaviour<LoadPrefabsFromR
         {
             if (ListGameObjFromResources[i].name == name)
             {
-                GameObject temp = Instantiate(ListGameObjFromResources[i]) as GameObject;
+                GameObject temp = Instantiate(ListGameObjFromResources[i]);
                 return temp;
             }
         }
@@ -36,7 +36,7 @@ public class LoadPrefabsFromResources : SinglentonMonoBehaviour<LoadPrefabsFromR
         {
             if (ListCarsFromResources[i].name == name)
             {
-                GameObject temp = Instantiate(ListCarsFromResources[i]) as GameObject;
+                GameObject temp = Instantiate(ListCarsFromResources[i]);
                 return temp;
             }
         }

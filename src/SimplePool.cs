@@ -31,7 +31,7 @@ public class SimplePool : PersistentSingleton<SimplePool>
 
             for (int j = 0; j < bufferAmount; j++)
             {
-                GameObject newObj = Instantiate(objectPrefab) as GameObject;
+                GameObject newObj = Instantiate(objectPrefab);
                 // Renaming drops Unity's clone suffix so PoolObject can match the instance back to
                 // its prefab.
                 newObj.name = objectPrefab.name;

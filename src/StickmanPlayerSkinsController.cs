@@ -22,7 +22,7 @@ public class StickmanPlayerSkinsController : MonoBehaviour
         AllSkins = SinglentonMonoBehaviour<LoadFromResources>.instance.GetAllSkins();
         SetupSkin();
         // Posted after SetupSkin so listeners receive the skin actually chosen, which may be null.
-        this.PostEvent(EventID.OnChangeSkins, (object)MySkin);
+        this.PostEvent(EventID.OnChangeSkins, MySkin);
     }
 
 

@@ -25,7 +25,7 @@ public class UIFlashSalesControl : MonoBehaviour {
         {
             if (IapInfos[i].isFlashSale)
             {
-                GameObject temp = (GameObject)Instantiate(pref);
+                GameObject temp = Instantiate(pref);
                 temp.transform.SetParent(this.transform);
                 temp.transform.localScale = new Vector3(1,1,1);
                 // Uses the clone's world x and y as its local position and zeroes z so items sit

@@ -29,12 +29,12 @@ public class UItxtGoldTopRight : MonoBehaviour
         int goldGet = Economy.instance.money;
         int g = System.Math.Abs(goldGet - goldStore);
         // Step is 2% of the gap, at least 1; a gap of 1000 gives 20 per tick, so about 50 ticks.
-        int tempG = System.Math.Max(1, (int)System.Math.Round((double)(g * 0.02f)));
+        int tempG = System.Math.Max(1, (int)System.Math.Round(g * 0.02f));
       
        
 
             // Runs on GameManager so the animation keeps going even if this object is turned off.
-            PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction((int)goldStore, (int)goldGet,goldGet>goldStore,tempG));
+            PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction(goldStore, goldGet,goldGet>goldStore,tempG));
         
 
     }

@@ -110,7 +110,7 @@ namespace UnityEngine
 
         public void AddRelativeForce(Vector2 relativeForce)
         {
-            AddForce(transform.rotation * (Vector3)relativeForce, ForceMode2D.Force);
+            AddForce(transform.rotation * relativeForce, ForceMode2D.Force);
         }
 
         public void AddTorque(float torque)
