@@ -39,8 +39,7 @@ public class EnemyControllerMission : MonoBehaviour
             // gives tier 2 and 10 gives tier 3. Zero dead posts nothing.
             if (Count <= ValEnemyDie1 && Count >= 1)
             {
-                RoadType t = RoadType.Ms1Cpl;
-                this.PostEvent(EventID.OnNoteRoadMap, t);
+                this.PostEvent(EventID.OnNoteRoadMap, RoadType.Ms1Cpl);
                 // The score is posted only when a current map is set; the road-map event is posted
                 // either way.
                 if (mymap != null)
@@ -50,8 +49,7 @@ public class EnemyControllerMission : MonoBehaviour
             }
             else if (Count > ValEnemyDie1 && Count < ValEnemyDie3)
             {
-                 RoadType t = RoadType.Ms2Cpl;
-                this.PostEvent(EventID.OnNoteRoadMap, t);
+                this.PostEvent(EventID.OnNoteRoadMap, RoadType.Ms2Cpl);
                 if (mymap != null)
                 {
                     this.PostEvent(EventID.OnPostScore, mymap.MapMission.MissionMap.MissionVal2);
@@ -59,8 +57,7 @@ public class EnemyControllerMission : MonoBehaviour
             }
             else if (Count >= ValEnemyDie3)
             {
-                 RoadType t = RoadType.Ms3Cpl;
-                this.PostEvent(EventID.OnNoteRoadMap, t);
+                this.PostEvent(EventID.OnNoteRoadMap, RoadType.Ms3Cpl);
                 if (mymap != null)
                 {
                     this.PostEvent(EventID.OnPostScore, mymap.MapMission.MissionMap.MissionVal3);

@@ -32,8 +32,7 @@ public class LevelManager : MonoBehaviour
         // The arrow is optional; without a prefab, GameManager.Arrow is left as it was.
         if (ArrowPrefab != null)
         {
-            GameObject arr = Instantiate(ArrowPrefab);
-            GameManager.Instance.Arrow = arr;
+            GameManager.Instance.Arrow = Instantiate(ArrowPrefab);
         }
         // Menu scenes show the template car; gameplay scenes spawn the equipped car.
         if (!GameManager.Instance.isInMenu)
@@ -52,24 +51,21 @@ public class LevelManager : MonoBehaviour
     {
         if (GameManager.Instance.Player != null)
         {
-            GameObject myObj = GameManager.Instance.Player;
-            Destroy(myObj);
+            Destroy(GameManager.Instance.Player);
         }
         GameManager.Instance.Player = null;
         if (isMotor)
         {
             if (PlayerPrefabMotor != null)
             {
-                GameObject PP = Instantiate(PlayerPrefabMotor);
-                GameManager.Instance.Player = PP;
+                GameManager.Instance.Player = Instantiate(PlayerPrefabMotor);
             }
         }
         else
         {
             if (PlayerPrefab != null)
             {
-                GameObject PP = Instantiate(PlayerPrefab);
-               GameManager.Instance.Player = PP;
+               GameManager.Instance.Player = Instantiate(PlayerPrefab);
             }
         }
     }
@@ -87,8 +83,7 @@ public class LevelManager : MonoBehaviour
                 GameObject c = Instantiate(carPref);
                 if (GameManager.Instance.Car != null)
                 {
-                    GameObject other = GameManager.Instance.Car;
-                    Destroy(other);
+                    Destroy(GameManager.Instance.Car);
                     GameManager.Instance.Car = null;
                 }
                 GameManager.Instance.Car = c;
@@ -130,8 +125,7 @@ public class LevelManager : MonoBehaviour
                     GameObject c = Instantiate(carPref);
                     if (GameManager.Instance.Car != null)
                     {
-                        GameObject other = GameManager.Instance.Car;
-                        Destroy(other);
+                        Destroy(GameManager.Instance.Car);
                     }
                     GameManager.Instance.Car = null;
                     GameManager.Instance.Car = c;
@@ -157,8 +151,7 @@ public class LevelManager : MonoBehaviour
                 GameObject c = Instantiate(carPref);
                 if (GameManager.Instance.Car != null)
                 {
-                    GameObject other = GameManager.Instance.Car;
-                    Destroy(other);
+                    Destroy(GameManager.Instance.Car);
                 }
                 GameManager.Instance.Car = null;
                 GameManager.Instance.Car = c;
@@ -212,8 +205,7 @@ public class LevelManager : MonoBehaviour
     {
         // The current car is destroyed first. If no prefab matches, Car stays null, yet Intitial
         // still runs once after the loop.
-        GameObject a = GameManager.Instance.Car;
-        Destroy(a);
+        Destroy(GameManager.Instance.Car);
         GameManager.Instance.Car = null;
         foreach (GameObject CarPref in CarsPrefabs)
         {
@@ -221,8 +213,7 @@ public class LevelManager : MonoBehaviour
             if (S.MyCarInfo.Equals(_Cars))
             {
                 S.MyCarInfo.Equiped = true;
-                GameObject c = Instantiate(CarPref);
-                GameManager.Instance.Car = c;
+                GameManager.Instance.Car = Instantiate(CarPref);
                 SetUpPlayer(S.MyCarInfo.isMotor);
             }
             else

@@ -24,8 +24,7 @@ public class LoadPrefabsFromResources : SinglentonMonoBehaviour<LoadPrefabsFromR
         {
             if (ListGameObjFromResources[i].name == name)
             {
-                GameObject temp = Instantiate(ListGameObjFromResources[i]);
-                return temp;
+                return Instantiate(ListGameObjFromResources[i]);
             }
         }
         return null;
@@ -36,8 +35,7 @@ public class LoadPrefabsFromResources : SinglentonMonoBehaviour<LoadPrefabsFromR
         {
             if (ListCarsFromResources[i].name == name)
             {
-                GameObject temp = Instantiate(ListCarsFromResources[i]);
-                return temp;
+                return Instantiate(ListCarsFromResources[i]);
             }
         }
         return null;

@@ -86,8 +86,7 @@ public class RaceFinishSplash : MonoBehaviour
                 if (!isCarculatedStats)
                 {
                     isCarculatedStats = true;
-                    int realStats = Stats.goal.Stats.numStats;
-                    levelGoalRewardText.text = "+" + (realStats).ToString();
+                    levelGoalRewardText.text = "+" + Stats.goal.Stats.numStats.ToString();
                 }
             }
             else if (Stats.goal.progress == GoalProgress.failed)

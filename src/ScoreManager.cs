@@ -49,13 +49,11 @@ public class ScoreManager : MonoBehaviour
 
     public string GetscoreByLevel(string Level)
     {
-        string score = "0";
-        return score = PlayerPrefs.GetInt("_Score" + Level, 0).ToString();
+        return PlayerPrefs.GetInt("_Score" + Level, 0).ToString();
     }
     public int GetscoreByLevel_Int(string Level)
     {
-        int score = 0;
-        return score = PlayerPrefs.GetInt("_Score" + Level, 0);
+        return PlayerPrefs.GetInt("_Score" + Level, 0);
     }
 
     public int score

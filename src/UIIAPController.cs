@@ -55,8 +55,7 @@ public class UIIAPController : MonoBehaviour
         var rect = MyScroll.content;
         // Content width is 300 units per item, so 4 packs give a width of 1200 with the height
         // unchanged.
-        Vector2 new_size_delta = new Vector2(ListItems.Count*300f , rect.sizeDelta.y);
-           rect.sizeDelta = new_size_delta;
+        rect.sizeDelta = new Vector2(ListItems.Count*300f , rect.sizeDelta.y);
         // Scrolls the list back to its left edge after resizing.
         rect.anchoredPosition = new Vector2(0, rect.anchoredPosition.y);
         

@@ -50,8 +50,7 @@ public class btnHome : MonoBehaviour {
 	}
 	private IEnumerator IELoadNextScene (string NameLV)
 	{
-		AsyncOperation async = SceneManager.LoadSceneAsync (NameLV);
-		yield return async;
+		yield return SceneManager.LoadSceneAsync (NameLV);
 		Debug.Log ("Loading complete");
 	}
 

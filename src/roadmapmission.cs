@@ -62,8 +62,7 @@ public class roadmapmission : MonoBehaviour
         {
             // The payload only picks which segments to fill and is not stored, so a later null
             // event still steps from the old roadtype.
-            RoadType temp = (RoadType)obj;
-            setState(temp);
+            setState((RoadType)obj);
         }
     }
     // Use this for initialization
