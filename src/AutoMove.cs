@@ -74,17 +74,17 @@ public class AutoMove : MonoBehaviour
             }
             // The pool may return null. One explosion goes at the other object, one at the
             // carrier.
-            GameObject obj = SimplePool.Instance.GetObjectForType("Explosion", true);
-            if (obj != null)
+            GameObject otherExplosion = SimplePool.Instance.GetObjectForType("Explosion", true);
+            if (otherExplosion != null)
             {
-                obj.transform.position = collision.gameObject.transform.position;
-                obj.SetActive(true);
+                otherExplosion.transform.position = collision.gameObject.transform.position;
+                otherExplosion.SetActive(true);
             }
-            GameObject obj1 = SimplePool.Instance.GetObjectForType("Explosion", true);
-            if (obj1 != null)
+            GameObject ownExplosion = SimplePool.Instance.GetObjectForType("Explosion", true);
+            if (ownExplosion != null)
             {
-                obj1.transform.position = transform.position;
-                obj1.SetActive(true);
+                ownExplosion.transform.position = transform.position;
+                ownExplosion.SetActive(true);
             }
         }
     }

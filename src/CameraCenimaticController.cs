@@ -13,7 +13,7 @@ public class CameraCenimaticController : MonoBehaviour
 
 
     private bool isCheck;
-    private bool isNeverPlay;
+    private bool isPlayed;
     private float countime;
     private bool checktiming;
 
@@ -139,12 +139,12 @@ public class CameraCenimaticController : MonoBehaviour
         {
             // Waits for IsPlaying to turn true before looking for the end, so the starting frame
             // is not taken as finished.
-            if (isNeverPlay == false)
+            if (isPlayed == false)
             {
                 if (ProCamCine.IsPlaying)
                 {
 
-                    isNeverPlay = true;
+                    isPlayed = true;
                 }
                 return;
             }

@@ -69,12 +69,12 @@ public class EffectsManager : SinglentonMonoBehaviour<EffectsManager>
 
         // Every clip under Resources/Sounds is keyed by its name, so two clips with the same name
         // make Add throw.
-        AudioClip[] ss = Resources.LoadAll<AudioClip>("Sounds");
-        for (int i = 0; i < ss.Length; i++)
+        AudioClip[] clips = Resources.LoadAll<AudioClip>("Sounds");
+        for (int i = 0; i < clips.Length; i++)
         {
-            sounds.Add(ss[i].name, ss[i]);
+            sounds.Add(clips[i].name, clips[i]);
             // A starting value of 1 blocks each sound until just after one second of game time.
-            soundsPlayDelays.Add(ss[i].name, 1);
+            soundsPlayDelays.Add(clips[i].name, 1);
         }
     }
 
@@ -94,16 +94,16 @@ public class EffectsManager : SinglentonMonoBehaviour<EffectsManager>
     public string GetPlayerRandomScreamSoundName()
     {
         String[] randomSounds = { "scream_0", "scream_2", "scream_3", "9928", "9929", "9930", "9931", "9932", "9937", "9938", "9939", "9940" };
-        List<string> ss = new List<string>(randomSounds);
-        return ss[Random.Range(0, ss.Count)];
+        List<string> soundNames = new List<string>(randomSounds);
+        return soundNames[Random.Range(0, soundNames.Count)];
     }
 
     public string GetPlayerRandomImpactSoundName()
     {
         String[] randomSounds = {"impact_4" ,"impact_5","impact_3","impact_1"};
-        List<string> ss = new List<string>(randomSounds);
+        List<string> soundNames = new List<string>(randomSounds);
         
-        return ss[Random.Range(0, ss.Count)];
+        return soundNames[Random.Range(0, soundNames.Count)];
     }
 
     public void SummonParticle<T>(Vector3 position, Quaternion rotation, System.Action<T> action = null) where T : UnityPoolObject

@@ -128,13 +128,13 @@ public class PlayerController : MonoBehaviour
             ArrowDirec = (Vector3)obj;
         }
     }
-    public void SetLayerSprite(string idex)
+    public void SetLayerSprite(string layerName)
     {
         foreach (var item in _MySprites)
         {
             if (item != null)
             {
-                item.sortingLayerName = idex;
+                item.sortingLayerName = layerName;
             }
         }
     }

@@ -38,9 +38,9 @@ public class ScoreManager : MonoBehaviour
     /// </summary>
     public int GetScoreAllLevel()
     {
-        int res = SceneManager.sceneCountInBuildSettings;
+        int sceneCount = SceneManager.sceneCountInBuildSettings;
         int ScoreTotal = 0;
-        for (int i = 0; i < res; i++)
+        for (int i = 0; i < sceneCount; i++)
         {
             ScoreTotal += PlayerPrefs.GetInt("_ScoreLV" + i, 0);
         }

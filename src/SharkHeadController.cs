@@ -24,11 +24,11 @@ public class SharkHeadController : MonoBehaviour
                     pitch = Random.Range(0.6f, 1f) },
                 0.5f);
             SoundManager.PlaySFX("bone-crack");
-            GameObject gameObject = SimplePool.Instance.GetObjectForType("Blood", true);
-            if (gameObject != null)
+            GameObject blood = SimplePool.Instance.GetObjectForType("Blood", true);
+            if (blood != null)
             {
-                gameObject.transform.position = collision.gameObject.transform.position;
-                gameObject.transform.rotation = Quaternion.FromToRotation(Vector3.right, collision.gameObject.transform.position) * Quaternion.Euler(0, 0, 0);
+                blood.transform.position = collision.gameObject.transform.position;
+                blood.transform.rotation = Quaternion.FromToRotation(Vector3.right, collision.gameObject.transform.position) * Quaternion.Euler(0, 0, 0);
             }
             // Turning off the hinge detaches the bitten part from whatever it was jointed to.
             HingeJoint2D htHing = collision.gameObject.GetComponent<HingeJoint2D>();

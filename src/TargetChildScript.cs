@@ -37,8 +37,8 @@ public class TargetChildScript : MonoBehaviour {
                 if (!tg.isTargeted)
                 {
                     print("cong score de may oi" + Score);
-                    GameObject objw = Instantiate(point, this.transform.position, Quaternion.identity);
-                    RisingText text = objw.GetComponent<RisingText>();
+                    GameObject obj = Instantiate(point, this.transform.position, Quaternion.identity);
+                    RisingText text = obj.GetComponent<RisingText>();
                     text.setup("+ " + Score, 0.15f, 2f, 100);
                     tg.isTargeted = true;
                     LevelGoalManager.instance.goal.progress = GoalProgress.completed;

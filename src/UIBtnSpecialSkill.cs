@@ -71,7 +71,7 @@ public class UIBtnSpecialSkill : MonoBehaviour
             }
         }
     }
-    float temp;
+    float cooldownProgress;
     void Start()
     {
         this._animator = GetComponent<Animator>();
@@ -139,17 +139,18 @@ public class UIBtnSpecialSkill : MonoBehaviour
             ArrowCircle.SetActive(true);
             this._animator.enabled = false;
             this._animArrow.enabled = false;
-            // temp grows by deltaTime / waittime and reaches 1 after waittime seconds, e.g.
-            // waittime 5 at 60 fps adds about 0.0033 per frame.
-            temp += ((1 / waittime) * Time.deltaTime);
+            // cooldownProgress grows by deltaTime / waittime and reaches 1 after waittime seconds,
+            // e.g. waittime 5 at 60 fps adds about 0.0033 per frame.
+            cooldownProgress += ((1 / waittime) * Time.deltaTime);
 
-            // The alpha follows temp, so readiness below comes when temp reaches 1.
-            ImgCooldown.color = new Color(1, 1, 1, temp);
+            // The alpha follows cooldownProgress, so readiness below comes when it reaches 1.
+            ImgCooldown.color = new Color(1, 1, 1, cooldownProgress);
 
-            if (temp <= 1)
+            if (cooldownProgress <= 1)
             {
-                // The percent label stops changing once temp passes 1, e.g. 0.42 shows "42%".
-                TxtCoolDown.text = ((int)(temp * 100)).ToString() + "%";
+                // The percent label stops changing once cooldownProgress passes 1, e.g. 0.42 shows
+                // "42%".
+                TxtCoolDown.text = ((int)(cooldownProgress * 100)).ToString() + "%";
             }
 
         }
@@ -164,7 +165,7 @@ public class UIBtnSpecialSkill : MonoBehaviour
             ArrowCircle.GetComponent<UnityEngine.UI.Image>().gameObject.transform.localScale = new Vector3(1.25f, 1.25f, 1f);
 
             this.coolingDown = false;
-            temp = 0;
+            cooldownProgress = 0;
             TxtCoolDown.text = "Ready";
 
 
@@ -202,7 +203,7 @@ public class UIBtnSpecialSkill : MonoBehaviour
                 }
                 else
                 {
-                    // For a tank car, the alpha, temp, arrow scale and arrow animator reset
+                    // For a tank car, the alpha, cooldownProgress, arrow scale and arrow animator reset
                     // together so the next cooldown starts from zero.
                     ImgCooldown.color = new Color(1, 1, 1, 0);
                     this.coolingDown = true;
@@ -210,7 +211,7 @@ public class UIBtnSpecialSkill : MonoBehaviour
                     ArrowCircle.GetComponent<UnityEngine.UI.Image>().gameObject.transform.localScale = Vector3.one;
                     _animArrow.Rebind();
 
-                    temp = 0;
+                    cooldownProgress = 0;
                 }
 
 

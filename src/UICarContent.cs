@@ -48,14 +48,14 @@ public class UICarContent : MonoBehaviour
     /// Matches by reference. Every other button resets its background, and the selected one drops
     /// its lock and buy mark only if the car is bought.
     /// </summary>
-    public void SetAllBtnToBGColor(CarsInfoObjectsAble n)
+    public void SetAllBtnToBGColor(CarsInfoObjectsAble selectedCar)
     {
         
         foreach (UIBtnCar uibtncar in MyUIBtnCars)
         {
             
 
-            if (uibtncar._CarInfoObj != n)
+            if (uibtncar._CarInfoObj != selectedCar)
             {
                 uibtncar.SetBGOnWhiteNormal();
             }else

@@ -39,12 +39,12 @@ public class UISkinContent : MonoBehaviour
         }
     }
 
-    public void SetAllBtnToBGColor(PlayerSkinsObjectsAble n)
+    public void SetAllBtnToBGColor(PlayerSkinsObjectsAble selectedSkin)
     {
         foreach (UIBtnSkin btnskin in MyUIBtnSkins)
         {
             // Buttons are matched by reference to the skin object, not by any ID.
-            if (btnskin.InfoSkin != n)
+            if (btnskin.InfoSkin != selectedSkin)
             {
                 btnskin.SetBGOnWhiteNormal();
             }

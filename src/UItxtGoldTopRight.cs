@@ -27,14 +27,14 @@ public class UItxtGoldTopRight : MonoBehaviour
         // integer with commas only.
         int goldStore = int.Parse(txtGold.text.Replace(",", string.Empty));
         int goldGet = Economy.instance.money;
-        int g = System.Math.Abs(goldGet - goldStore);
+        int gap = System.Math.Abs(goldGet - goldStore);
         // Step is 2% of the gap, at least 1; a gap of 1000 gives 20 per tick, so about 50 ticks.
-        int tempG = System.Math.Max(1, (int)System.Math.Round(g * 0.02f));
+        int step = System.Math.Max(1, (int)System.Math.Round(gap * 0.02f));
       
        
 
             // Runs on GameManager so the animation keeps going even if this object is turned off.
-            PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction(goldStore, goldGet,goldGet>goldStore,tempG));
+            PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction(goldStore, goldGet,goldGet>goldStore,step));
         
 
     }
@@ -43,7 +43,7 @@ public class UItxtGoldTopRight : MonoBehaviour
     /// Moves the shown gold one step every 0.02 s of real time by starting a new coroutine, then
     /// snaps to the exact amount at the end.
     /// </summary>
-    IEnumerator RunGoldAction(int gold,int money,bool isadd,int tempG)
+    IEnumerator RunGoldAction(int gold,int money,bool isadd,int step)
     {
         // The text goes with its scene; a step that finds it destroyed ends the chain.
         if (txtGold == null)
@@ -57,12 +57,12 @@ public class UItxtGoldTopRight : MonoBehaviour
                 // exact formatted money.
                 if (money > gold)
                 {
-                    gold = gold + tempG;
+                    gold = gold + step;
                     txtGold.gameObject.SetActive(true);
                     txtGold.enabled = true;
                     txtGold.text = Economy.IntToCurrencyString(gold, ",");
                     yield return new WaitForSecondsRealtime(0.02f);
-                    PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction(gold, money, true, tempG));
+                    PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction(gold, money, true, step));
                 }
                 else
             
@@ -79,13 +79,13 @@ public class UItxtGoldTopRight : MonoBehaviour
             {
                 if (money < gold)
                 {
-                    gold = gold - tempG;
+                    gold = gold - step;
                     txtGold.gameObject.SetActive(true);
                     txtGold.enabled = true;
                     txtGold.text = Economy.IntToCurrencyString(gold, ",");
                    
                     yield return new WaitForSecondsRealtime(0.02f);
-                    PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction(gold, money, false, tempG));
+                    PersistentSingleton<GameManager>.Instance.StartCoroutine(RunGoldAction(gold, money, false, step));
                 }
                 else
                 {

@@ -147,15 +147,15 @@ public class roadmapmission : MonoBehaviour
     /// rather than looping. With speed 5 at 60 fps, one step adds about 0.083, so an image fills in
     /// about 12 steps.
     /// </summary>
-    IEnumerator DelayAddStar(int temp = 0)
+    IEnumerator DelayAddStar(int missionsCompleted = 0)
     {
-        // The arrays must be long enough for the count: rds and ChildOn need temp entries, and
-        // anims needs index temp-1.
-        if (temp == 0)
+        // The arrays must be long enough for the count: rds and ChildOn need missionsCompleted
+        // entries, and anims needs index missionsCompleted-1.
+        if (missionsCompleted == 0)
         {
             yield return null;
         }
-        else if (temp == 1)
+        else if (missionsCompleted == 1)
         {
             if (rds[0].fillAmount < 1)
             {
@@ -179,7 +179,7 @@ public class roadmapmission : MonoBehaviour
                 yield return null;
             }
         }
-        else if (temp == 2)
+        else if (missionsCompleted == 2)
         {
 
             if (rds[0].fillAmount < 1)
@@ -216,7 +216,7 @@ public class roadmapmission : MonoBehaviour
                 yield return null;
             }
         }
-        else if (temp == 3)
+        else if (missionsCompleted == 3)
         {
             if (rds[0].fillAmount < 1)
             {

@@ -155,12 +155,12 @@ public class rotateArrow : MonoBehaviour
             {
 
                 Vector2 direction = (Vector2)collision.gameObject.transform.position - collision.contacts[0].point;
-                Rigidbody2D coolerw = collision.gameObject.GetComponent<Rigidbody2D>();
+                Rigidbody2D hitBody = collision.gameObject.GetComponent<Rigidbody2D>();
                 float vel = collision.relativeVelocity.magnitude;
                 // The push grows with impact speed; a relative speed of 2 gives a factor of 600 on
                 // the direction from contact to centre.
                 vel *= 300;
-                coolerw.AddForce(direction * vel);
+                hitBody.AddForce(direction * vel);
             }
             canHideArrow = false;
             setArrow(collision);
