@@ -7,7 +7,7 @@ using UnityEngine;
 public class AdsManager : PersistentSingleton<AdsManager>
 {
     // One rewarded video is worth this much gold (UINote counts videos in this unit).
-    const int GoldPerVideo = 500;
+    public const int GoldPerVideo = 500;
 
     public bool IsRewardLoaded()
     {

@@ -39,7 +39,7 @@ public class GUIManager : MonoBehaviour
             fadeGroupRoot = target != null ? target : this.gameObject,
             startAlpha = inOrOut ? 0 : 1,
             endAlpha = inOrOut ? 1 : 0,
-            fadeTime = inOrOut ? UIFader.standartFadeInTime : 0.3f,
+            fadeTime = inOrOut ? UIFader.standartFadeInTime : UIFader.standartFadeOutTime,
             fadeExceptions = null,
             activateRoot = inOrOut
         });

@@ -31,7 +31,7 @@ public class UIBGSelect : MonoBehaviour
             fadeGroupRoot = target == null ? this.gameObject : target,
             startAlpha = inOrOut ? 0 : 1,
             endAlpha = inOrOut ? 1 : 0,
-            fadeTime = inOrOut ? UIFader.standartFadeInTime : 0.3f,
+            fadeTime = inOrOut ? UIFader.standartFadeInTime : UIFader.standartFadeOutTime,
             fadeExceptions = null,
             activateRoot = inOrOut
         });

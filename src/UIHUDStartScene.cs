@@ -148,7 +148,7 @@ public class UIHUDStartScene : MonoBehaviour
             fadeGroupRoot = target != null ? target : gameObject,
             startAlpha = inOrOut ? 0f : 1f,
             endAlpha = inOrOut ? 1f : 0f,
-            fadeTime = inOrOut ? UIFader.standartFadeInTime : 0.3f,
+            fadeTime = inOrOut ? UIFader.standartFadeInTime : UIFader.standartFadeOutTime,
             fadeExceptions = null,
             activateRoot = inOrOut
         });

@@ -27,12 +27,12 @@ public class UINote : MonoBehaviour
 
 		int numOfWatchvideoNeed = 0;
 
-		if (goldneed % 500 == 0)
+		if (goldneed % AdsManager.GoldPerVideo == 0)
 		{
-			numOfWatchvideoNeed = (int)(goldneed / 500);
+			numOfWatchvideoNeed = (int)(goldneed / AdsManager.GoldPerVideo);
 		}
 		else
-			numOfWatchvideoNeed = (int)(goldneed / 500) + 1;
+			numOfWatchvideoNeed = (int)(goldneed / AdsManager.GoldPerVideo) + 1;
 
 		// The note shows only for 1 to 10 videos; the later checks repeat this rule and hide it
 		// once the map is affordable.
