@@ -36,8 +36,7 @@ public class SharkHeadController : MonoBehaviour
             {
                 htHing.enabled = false;
             }
-            // Turning is blocked right away; DelayCanFinding sets the same flag, but this keeps
-            // the shark from facing a new way before the coroutine's first step runs.
+            // Turning is blocked right away; DelayCanFinding sets the same flag.
             sharkMove.setCanflip(false);
             // Runs on the SharkMovement component, so the pause lasts as long as the shark does,
             // not this head object.

@@ -128,8 +128,7 @@ public class SharkMovement : MonoBehaviour
                 else
                 {
                     Canflip = true;
-                    // Finding stays off here; of the code shown, only DelayCanFinding sets it back
-                    // to true.
+                    // Finding stays off here; only DelayCanFinding sets it back to true.
                     CanFinding = false;
                     Idle = false;
                     Wander = true;

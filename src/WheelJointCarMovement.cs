@@ -115,7 +115,7 @@ public class WheelJointCarMovement : MonoBehaviour
                 _myrigi.AddTorque(0);
             }
             slope = this.transform.localEulerAngles.z;
-            // This maps the angle to the range (-180, 180], so a nose-down tilt gives a negative
+            // This maps the angle to the range [-180, 180), so a nose-down tilt gives a negative
             // slope and a negative sine.
             if (slope >= 180)
             {

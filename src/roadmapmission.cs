@@ -91,7 +91,7 @@ public class roadmapmission : MonoBehaviour
         }
     }
     /// <summary>
-    /// Nothing shown calls this method. It indexes ChildOn by the mission list, so ChildOn must
+    /// Nothing calls this method. It indexes ChildOn by the mission list, so ChildOn must
     /// have at least as many entries as ListMissionChild.
     /// </summary>
     private void setonStart2()
