@@ -213,7 +213,7 @@ public static partial class Host
         Mark(tnt, go => !go.GetComponent<PointEffector2D>().enabled);
     }
 
-    // SimplePool's prefab of that name (LevelScenes may have made it already).
+    // SimplePool's prefab of that name.
     static GameObject Pooled(string name)
     {
         GameObject made = PoolPrefabs.Find(p => p.name == name);

@@ -24,7 +24,8 @@ public static partial class Host
     // Game time a console command lets pass after it acts (fades take 0.2-0.3 s, Loading a few frames).
     public static float Settle = 0.5f;
 
-    // Filled by BuildPrefabs (LevelScenes.cs): the drivers the menu's LevelManager spawns, the SimplePool prefabs.
+    // Filled by BuildPrefabs (LevelScenes.cs): the drivers the menu's LevelManager spawns; and the SimplePool prefabs,
+    // with BuildPropPrefabs (LevelProps.cs).
     public static GameObject PlayerPrefab, PlayerPrefabMotor;
     public static readonly List<GameObject> PoolPrefabs = new List<GameObject>();
     public static readonly List<string> Logs = new List<string>();
@@ -37,7 +38,7 @@ public static partial class Host
     static readonly Dictionary<GameObject, (string button, Action down, Action up)> holds =
         new Dictionary<GameObject, (string, Action, Action)>();
 
-    // The level scenes LV0-LV2 and the prefabs they and the menu use are built in LevelScenes.cs.
+    // The level scenes LV0-LV2 and the prefabs they and the menu use are built in LevelScenes.cs and LevelProps.cs.
     static partial void BuildPrefabs();
     static partial void BuildLevel(string scene);
     static partial void BuildPropPrefabs();

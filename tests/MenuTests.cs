@@ -15,7 +15,6 @@ public class MenuTests
         Host.Wait(1f);
     }
 
-
     static int Bar(string name)
     {
         return Host.Find(name).GetComponentsInChildren<Image>().Count(i => i.enabled) - 1;

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.UI;
 using Xunit;
 
 // Coin packs, remove-ads, rewarded videos, free trial, flash sale and leaderboard, played through the host up
@@ -15,7 +14,6 @@ using Xunit;
 public class ServicesTests
 {
     static int Gold => Economy.instance.money;
-
 
     static void ToSelectMap()
     {
